@@ -1,0 +1,22 @@
+public class AdManager
+{
+	public delegate void AdHandler();
+	private static AdManager.AdHandler adHandler;
+	public AdManager()
+	{
+	}
+	public static void SetAdHandler(AdManager.AdHandler handler)
+	{
+		// Replaces any earlier handler; passing null disables ads.
+		adHandler = handler;
+	}
+
+	public static void ShowAd()
+	{
+		// Without a registered handler, ShowAd does nothing instead of throwing.
+		if (adHandler != null)
+		{
+			adHandler();
+		}
+	}
+}

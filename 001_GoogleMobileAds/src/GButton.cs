@@ -1,0 +1,133 @@
+using UnityEngine;
+
+/// <summary>
+/// GUI.Button is true only on the click frame. The handler runs only while enabled.
+/// </summary>
+public class GButton : GComponent
+{
+	public delegate void OnButtonPressed(GButton button);
+	protected OnButtonPressed handler;
+	
+	protected bool enabled;
+	protected string text;
+	protected GUIStyle style;
+	
+	private bool notPlayed;
+	
+	public GButton(string text, GUIStyle style = null)
+	{
+		this.text = text;
+		handler = null;
+		this.style = style;
+		
+		enabled = true;
+		notPlayed = true;
+	}
+	
+	// Enabled
+	public bool Enabled{
+		get { return enabled; }
+		set { enabled = value; }
+	}
+	
+	private void autoPlaySFX()
+	{
+			Rect tp = new Rect(bounding);
+			// Only one parent level is added to get the rect in reference coordinates.
+			if(parent != null) {
+				tp.x += parent.GetBounding().x;
+				tp.y += parent.GetBounding().y;
+			}
+			
+			if (Input.touchCount > 0) {
+				Touch myTouch = Input.GetTouch (0);
+				
+				if(myTouch.phase == TouchPhase.Began){
+					Vector2 temp = myTouch.position;
+					// Scales a touch to the 480x800 reference space and flips y, since touch y
+					// grows upward. Example: on 1080x1920, (540, 480) becomes (240, 600).
+					temp.x = (temp.x * 480) / Screen.width;
+					temp.y = ((Screen.height - temp.y) * 800) / Screen.height;
+					if(tp.Contains(temp) && notPlayed && enabled){
+						Camera.main.GetComponent<SoundManager>().playSFX(3);
+						notPlayed = true;
+					}
+				}
+			}
+			
+			if(style.name == "btnOK" && Input.GetMouseButtonDown(0)) {
+				Debug.Log ("a");
+				Vector2 temp = (Vector2)Input.mousePosition;
+				temp.x = (temp.x * 480) / Screen.width;
+				temp.y = ((Screen.height - temp.y) * 800) / Screen.height;
+				Debug.Log ("touch " + temp.x + " " + temp.y + " pos " + tp.x + " " + tp.y);
+			}
+	}
+	
+	
+	// Text
+	public string Text{
+		get { return text; }
+		set { text = value; }
+	}
+
+	public void SetStyle(GUIStyle style)
+	{
+		this.style = style;
+	}
+	
+	public void SetOnPressed(OnButtonPressed handler)
+	{
+		this.handler = handler;
+	}
+	
+	protected override void DrawGUI()
+	{
+		if(GUI.Button(bounding, text, style == null ? GUI.skin.button : style))
+		{
+			if(enabled) {
+				DoAction();
+			}
+			notPlayed = true;
+		}
+	}
+	
+	protected void DoAction()
+	{
+		// Checks enabled again, so direct calls from subclasses also respect it.
+		if(handler != null && enabled) {
+			handler(this);
+		}
+	}
+
+	/// <summary>
+	/// Scales the reference rect by UIScale, adds the parent offset and takes the centre. It then
+	/// flips y into screen space and projects at the near clip plane. Example: (100,200,80,40) at
+	/// scale 2 gives centre (280,440), at screen y Screen.height-440.
+	/// </summary>
+	public Vector3 WorldPos{
+		get { 
+			Vector2 screenScale = AddingBox.UIScale;
+
+			Rect rect = bounding;
+			rect.x *= screenScale.x;
+			rect.y *= screenScale.y;
+			rect.width *= screenScale.x;
+			rect.height *= screenScale.y;
+
+			if(parent != null) {
+				Rect parentRect = parent.GetBounding();
+				rect.x += parentRect.x * screenScale.x;
+				rect.y += parentRect.y * screenScale.y;
+			}
+
+			rect.x += 0.5f*rect.width;
+			rect.y += 0.5f*rect.height;
+
+			Vector3 point = Camera.main.ScreenToWorldPoint(
+				new Vector3(rect.x, Screen.height - rect.y, Camera.main.nearClipPlane));
+
+			return point;
+		}
+	}
+}
