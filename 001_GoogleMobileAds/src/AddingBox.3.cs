@@ -500,7 +500,7 @@ public partial class AddingBox : MonoBehaviour
 		// Keeps the current scroll offset of the gallery across a rebuild; 250 is the default when
 		// no page exists yet.
 		float num = 250f;
-		// Each entry's index is the box index used by unlockBox, demiBox, syaratBox, buyBox and
+		// Each entry's index is the box index used by unlockBox, welvevioBox, syaratBox, buyBox and
 		// the gallery button arrays, so order and length must match them.
 		if (boxGalleryPage != null)
 		{
@@ -526,7 +526,7 @@ public partial class AddingBox : MonoBehaviour
 				o.SetBounding(new Rect(20f, (float)num2, 400f, 50f));
 				boxGalleryPage.Add(o);
 				num2 += 50;
-				for (int i = 0; i < demiBox[j].Length; i++)
+				for (int i = 0; i < welvevioBox[j].Length; i++)
 				{
 					// Five thumbnails per row of 80 px: item 5 starts a new row, so 12 items take
 					// three rows and add 160 px beyond the first row.
@@ -537,7 +537,7 @@ public partial class AddingBox : MonoBehaviour
 					GImage g = null;
 					if (unlockBox[j] || i == 0)
 					{
-						g = new GImage(demiBox[j][i].texture);
+						g = new GImage(welvevioBox[j][i].texture);
 					}
 					else
 					{
@@ -547,7 +547,7 @@ public partial class AddingBox : MonoBehaviour
 					boxGalleryPage.Add(g);
 					// The frame image is drawn over the thumbnail at the same rect and is picked
 					// at random on every rebuild.
-					g = new GImage(demiBingkai[UnityEngine.Random.Range(0, demiBingkai.Length)].texture);
+					g = new GImage(welvevioBingkai[UnityEngine.Random.Range(0, welvevioBingkai.Length)].texture);
 					g.SetBounding(new Rect((float)(20 + i % 5 * 80), (float)num2, 80f, 80f));
 					boxGalleryPage.Add(g);
 				}
@@ -563,7 +563,7 @@ public partial class AddingBox : MonoBehaviour
 				o.SetBounding(new Rect(20f, (float)num2, 400f, 50f));
 				boxGalleryPage.Add(o);
 				num2 += 50;
-				for (int i = 0; i < demiBox[j].Length; i++)
+				for (int i = 0; i < welvevioBox[j].Length; i++)
 				{
 					if (i % 5 == 0 && i != 0)
 					{
@@ -572,7 +572,7 @@ public partial class AddingBox : MonoBehaviour
 					GImage g = null;
 					if (unlockBox[j] || i == 0)
 					{
-						g = new GImage(demiBox[j][i].texture);
+						g = new GImage(welvevioBox[j][i].texture);
 					}
 					else
 					{
@@ -580,7 +580,7 @@ public partial class AddingBox : MonoBehaviour
 					}
 					g.SetBounding(new Rect((float)(20 + i % 5 * 80), (float)num2, 80f, 80f));
 					boxGalleryPage.Add(g);
-					g = new GImage(demiBingkai[UnityEngine.Random.Range(0, demiBingkai.Length)].texture);
+					g = new GImage(welvevioBingkai[UnityEngine.Random.Range(0, welvevioBingkai.Length)].texture);
 					g.SetBounding(new Rect((float)(20 + i % 5 * 80), (float)num2, 80f, 80f));
 					boxGalleryPage.Add(g);
 				}

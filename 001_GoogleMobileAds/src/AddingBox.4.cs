@@ -458,7 +458,7 @@ public partial class AddingBox : MonoBehaviour {
 			profTextures[i] = www.texture;
 			listScoreboard.Add(createImage(profTextures[i], 
 					new Rect(85f, lastYPP+5, 70f, 70f)));
-			listScoreboard.Add(createImage(demiBingkai[ Random.Range(0,bingkai.Length) ].texture, 
+			listScoreboard.Add(createImage(welvevioBingkai[ Random.Range(0,welvevioBingkai.Length) ].texture, 
 					new Rect(80f, lastYPP, 80f, 80f)));
 			lastYPP += 100;
 		}
@@ -474,7 +474,7 @@ public partial class AddingBox : MonoBehaviour {
 			Texture tex = profTextures[i];
 			listScoreboard.Add(createImage(tex, 
 					new Rect(85f, lastYPP+5, 70f, 70f)));
-			listScoreboard.Add(createImage(demiBingkai[ Random.Range(0,bingkai.Length) ].texture, 
+			listScoreboard.Add(createImage(welvevioBingkai[ Random.Range(0,welvevioBingkai.Length) ].texture, 
 					new Rect(80f, lastYPP, 80f, 80f)));
 			lastYPP += 100;
 		}
@@ -487,11 +487,8 @@ public partial class AddingBox : MonoBehaviour {
 		}
 	}
 	private void OnRequestSubmitFinish (FBResult result) {
-		if (result.Error != null) {
-			// The flag is only cleared on error here. A successful result leaves whatever value it
-			// already had.
-			IsSuscces = false;
-		}
+		// Records whether the post succeeded; RequestSubmitScore reads it once IsRequesting clears.
+		IsSuscces = result.Error == null;
 		IsRequesting = false;
 	}
 	private IEnumerator RequestSubmitScore (string submitScore) {

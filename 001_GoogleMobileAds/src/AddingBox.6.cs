@@ -1241,9 +1241,9 @@ public partial class AddingBox : MonoBehaviour
 			{
 				if (!takoGameplay.activeSelf)
 				{
-					Vector3 newPos = takoPose.GetComponent<Transform>().position;
-					newPos.y -= 1.1f;
-					textJudul[2].GetComponent<Transform>().position = newPos;
+					Vector3 newPosText = takoPose.GetComponent<Transform>().position;
+					newPosText.y -= 1.1f;
+					textJudul[2].GetComponent<Transform>().position = newPosText;
 
 					if (textJudul[2].GetComponent<EngineJump>().getState() == 1)
 					{

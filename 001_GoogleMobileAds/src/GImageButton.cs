@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GImageButton : GButton
+public class GImageButton : NewButton
 {
 	public GImageButton(string text, GUIStyle style = null)
 		: base(text, style)

@@ -73,6 +73,9 @@ namespace OwnPlugin
 		/// </summary>
 		public static void RequestAllProductListings()
 		{
+			// With no store there is nothing to list; the answer comes at once.
+			if (OnRetrieveAllProductListingsSucceeded != null)
+				OnRetrieveAllProductListingsSucceeded(new List<ProductListing>());
 		}
 		
         /// <summary>
@@ -81,6 +84,12 @@ namespace OwnPlugin
         /// <param name="productIds">Product identifiers.</param>
         public static void RequestAllProductListings(string[] productIds)
         {
+			// With no store, each id is listed at once under its own name with no price known.
+			List<ProductListing> listings = new List<ProductListing>();
+			foreach (string id in productIds ?? new string[0])
+				listings.Add(new ProductListing { ProductId = id, Name = id, FormattedPrice = null, ProductType = ProductType.Unknown });
+			if (OnRetrieveAllProductListingsSucceeded != null)
+				OnRetrieveAllProductListingsSucceeded(listings);
         }
 		
 		/// <summary>
@@ -89,6 +98,9 @@ namespace OwnPlugin
 		/// <param name="productId">Product identifier.</param>
 		public static void RequestPurchase(string productId)
 		{
+			// With no store nothing can be bought: every purchase fails at once.
+			if (OnIAPPurchaseFailed != null)
+				OnIAPPurchaseFailed(productId, "no store");
 		}
 		
 		/// <summary>
@@ -97,6 +109,7 @@ namespace OwnPlugin
 		/// <param name="productId">Product identifier.</param>
 		public static void ReportProductFulfillment(string productId)
 		{
+			// Nothing is ever bought here, so there is nothing to fulfil.
 		}
 	};
 	
@@ -147,7 +160,7 @@ namespace OwnPlugin
 		public string FormattedPrice // formatted product price
 		{
 			// Already formatted for display, so it is shown as is and not parsed back into a
-			// number.
+			// number; null when no price is known, as in every listing made with no store.
 			get; internal set;
 		}
 		

@@ -3,9 +3,9 @@ using UnityEngine;
 /// <summary>
 /// GUI.Button is true only on the click frame. The handler runs only while enabled.
 /// </summary>
-public class GButton : GComponent
+public class NewButton : GComponent
 {
-	public delegate void OnButtonPressed(GButton button);
+	public delegate void OnButtonPressed(NewButton button);
 	protected OnButtonPressed handler;
 	
 	protected bool enabled;
@@ -14,11 +14,16 @@ public class GButton : GComponent
 	
 	private bool notPlayed;
 	
-	public GButton(string text, GUIStyle style = null)
+	public NewButton(string text, GUIStyle style = null, GUIStyle activeStyle = null)
 	{
 		this.text = text;
 		handler = null;
 		this.style = style;
+		// The held-down look: a copy of the style whose pressed state shows activeStyle.
+		if (style != null && activeStyle != null) {
+			this.style = new GUIStyle(style);
+			this.style.active = activeStyle.normal;
+		}
 		
 		enabled = true;
 		notPlayed = true;
@@ -83,6 +88,7 @@ public class GButton : GComponent
 	
 	protected override void DrawGUI()
 	{
+		autoPlaySFX();
 		if(GUI.Button(bounding, text, style == null ? GUI.skin.button : style))
 		{
 			if(enabled) {

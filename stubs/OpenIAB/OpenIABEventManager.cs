@@ -1,0 +1,49 @@
+// Stand-in for the OpenIAB plugin for Unity: the events through which the store answers.
+using System;
+
+namespace OnePF
+{
+    public static class OpenIABEventManager
+    {
+        public static event Action billingSupportedEvent;
+        public static event Action<string> billingNotSupportedEvent;
+        public static event Action<Inventory> queryInventorySucceededEvent;
+        public static event Action<string> queryInventoryFailedEvent;
+        public static event Action<Purchase> purchaseSucceededEvent;
+        public static event Action<string> purchaseFailedEvent;
+        public static event Action<Purchase> consumePurchaseSucceededEvent;
+        public static event Action<string> consumePurchaseFailedEvent;
+
+        internal static void RaiseBillingSupported()
+        {
+            if (billingSupportedEvent != null)
+            {
+                billingSupportedEvent();
+            }
+        }
+
+        internal static void RaiseQueryInventorySucceeded(Inventory inventory)
+        {
+            if (queryInventorySucceededEvent != null)
+            {
+                queryInventorySucceededEvent(inventory);
+            }
+        }
+
+        internal static void RaisePurchaseFailed(string error)
+        {
+            if (purchaseFailedEvent != null)
+            {
+                purchaseFailedEvent(error);
+            }
+        }
+
+        internal static void RaiseConsumePurchaseFailed(string error)
+        {
+            if (consumePurchaseFailedEvent != null)
+            {
+                consumePurchaseFailedEvent(error);
+            }
+        }
+    }
+}
