@@ -17,6 +17,7 @@ namespace UnityEngine
         private static GUISkin skinField, defaultSkin;
         private static List<Host.GUIItem> items = new List<Host.GUIItem>();
         private static Vector2? click;
+        private static Vector2 press;
 
         public static GUISkin skin
         {
@@ -33,7 +34,7 @@ namespace UnityEngine
         public static void Label(Rect position, string text, GUIStyle style) => Record("Label", position, text, style?.name);
         public static void DrawTexture(Rect position, Texture image) => Record("Texture", position, image?.name, "");
 
-        // True once: for the first button drawn under the point where this frame's tap ends.
+        // True once: for the first button drawn under the point where this frame's tap ends (and began).
         public static bool Button(Rect position, string text, GUIStyle style) => Clicked(Record("Button", position, text, style?.name));
 
         public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
@@ -97,7 +98,7 @@ namespace UnityEngine
 
         private static bool Clicked(Rect? screen)
         {
-            if (click.HasValue && screen.HasValue && screen.Value.Contains(click.Value) && Top.clip.Contains(click.Value))
+            if (click.HasValue && screen.HasValue && screen.Value.Contains(click.Value) && screen.Value.Contains(press) && Top.clip.Contains(click.Value))
             {
                 click = null;
                 return true;
@@ -114,11 +115,12 @@ namespace UnityEngine
             areas.Clear();
         }
 
-        // clickPoint: screen pixels from the top left.
-        internal static void BeginFrame(Vector2? clickPoint)
+        // Points in screen pixels from the top left.
+        internal static void BeginFrame(Vector2? clickPoint, Vector2 pressPoint)
         {
             items = new List<Host.GUIItem>();
             click = clickPoint;
+            press = pressPoint;
         }
 
         internal static List<Host.GUIItem> EndFrame()

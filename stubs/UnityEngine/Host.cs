@@ -84,7 +84,8 @@ namespace UnityEngine
             Scene.Broadcast("Update");
             Coroutines.Resume();
             Vector2? click = Input.ClickPoint;
-            GUI.BeginFrame(click.HasValue ? new Vector2(click.Value.x, Screen.height - click.Value.y) : (Vector2?)null);
+            Vector2 press = Input.PressPoint;
+            GUI.BeginFrame(click.HasValue ? new Vector2(click.Value.x, Screen.height - click.Value.y) : (Vector2?)null, new Vector2(press.x, Screen.height - press.y));
             Scene.Broadcast("OnGUI", GUI.ResetState);
             drawn = GUI.EndFrame();
             foreach (Component c in Scene.live.ToArray())

@@ -79,11 +79,18 @@ namespace UnityEngine
         // Where this frame's tap or swipe ends, for GUI clicks; null when none does.
         internal static Vector2? ClickPoint => current.click ? current.touch.Value.position : (Vector2?)null;
 
+        // Where the touch that ends began: a button clicks only when both lie on it.
+        internal static Vector2 PressPoint { get; private set; }
+
         internal static void Enqueue(State s) => queue.Enqueue(s);
 
         internal static void Advance()
         {
             current = queue.Count > 0 ? queue.Dequeue() : new State();
+            if (current.touch.HasValue && current.touch.Value.phase == TouchPhase.Began)
+            {
+                PressPoint = current.touch.Value.position;
+            }
             if (current.mouse.HasValue)
             {
                 mouse = current.mouse.Value;
