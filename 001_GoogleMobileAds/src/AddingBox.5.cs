@@ -221,10 +221,10 @@ public partial class AddingBox : MonoBehaviour
 					if (takoActive == 4) {
 						// In mode 4 the gap spans lokasiDibuat and its left neighbour, so the
 						// collectible is shifted off both; for example, gap at 4 and pick 4 moves
-						// it to 3.
-						if (lokasiDibuat == posGameBoy || lokasiDibuat + 1 == posGameBoy) {
+						// it to 2.
+						if (lokasiDibuat == posGameBoy || lokasiDibuat - 1 == posGameBoy) {
 							if (lokasiDibuat >= 4) {
-								posGameBoy--;
+								posGameBoy = lokasiDibuat - 2;
 							} else {
 								posGameBoy += 2;
 							}
