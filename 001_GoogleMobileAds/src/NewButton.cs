@@ -60,7 +60,7 @@ public class NewButton : GComponent
 				}
 			}
 			
-			if(style.name == "btnOK" && Input.GetMouseButtonDown(0)) {
+			if(style != null && style.name == "btnOK" && Input.GetMouseButtonDown(0)) {
 				Debug.Log ("a");
 				Vector2 temp = (Vector2)Input.mousePosition;
 				temp.x = (temp.x * 480) / Screen.width;
