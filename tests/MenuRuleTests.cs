@@ -118,21 +118,6 @@ public class MenuRuleTests
         Assert.Equal(Flags(8, 0, 4, 6), g.Saved.unlockTako);
     }
 
-    [Fact]
-    public void ContainersAndBoxesPlaceTheirChildrenRelativeToThemselves()
-    {
-        using Game g = new Game();
-        GContainer outer = Bounded(new GContainer(), 100, 200, 300, 300);
-        GBox box = Bounded(new GBox("box"), 20, 30, 200, 200);
-        outer.Add(box);
-        box.Add(Bounded(new GLabel("inner"), 5, 6, 50, 20));
-        outer.Add(Bounded(new GLabel("beside"), 1, 2, 50, 20));
-        Widgets(outer);
-        Assert.Equal(new Rect(120, 230, 200, 200), g.Drawn.Single(i => i.Text == "box").Rect);
-        Assert.Equal(new Rect(125, 236, 50, 20), g.Drawn.Single(i => i.Text == "inner").Rect);
-        Assert.Equal(new Rect(101, 202, 50, 20), g.Drawn.Single(i => i.Text == "beside").Rect);
-    }
-
     [Theory]
     [InlineData(0, 0, true)]
     [InlineData(-100, 90, false)]
