@@ -204,15 +204,14 @@ public class MenuJobTests
 
         OpenPage(g, "BtnBox", "Box Collections");
         TapButtonAbove(g, "80 jumps");
-        Assert.Equal(14, g.Saved.unlockBox.Length);
-        Assert.True(g.Saved.unlockBox[12]);
+        // Widened to the 14 sets: the new two locked but for the one just unlocked.
+        Assert.Equal(new[] { true, true, false, false, false, false, false, false, false, false, false, false, true, false }, g.Saved.unlockBox);
         g.Run("key Escape", "wait 1");
 
         OpenPage(g, "BtnChar", "Select Character");
         TapButtonAbove(g, "10000 coins");
         PersonalData saved = g.Saved;
-        Assert.Equal(8, saved.unlockTako.Length);
-        Assert.True(saved.unlockTako[7]);
+        Assert.Equal(new[] { true, false, false, false, false, false, false, true }, saved.unlockTako);
         Assert.Equal(7, saved.takoActive);
         Assert.Equal(0, saved.coins);
     }

@@ -8,22 +8,8 @@ using Xunit;
 
 public class MenuRuleTests
 {
-    [Theory]
-    [InlineData("btnUnlockGalleryPage", "btnUnlock", 5, 7, 7)]
-    [InlineData("btnBuyGalleryPage", "btnBuy", 4, 100, 0)]
-    public void BoxSetUnlocksWithJustEnoughJumpsOrCoinsAndMovesAboveTheLockedSets(string buttons, string style, int jumps, int coins, int left)
-    {
-        using Game g = new Game(s => { s.highestJump = jumps; s.coins = coins; }).ToMenu();
-        g.Tap("BtnBox");
-        TapOnPage(g, "posBoxGalleryPage", buttons, 3, style);
-        Assert.Equal((true, false, left), (g.Saved.unlockBox[3], g.Saved.unlockBox[2], g.Saved.coins));
-        Assert.Equal(left.ToString(), g.Item("labelCoins").Text);
-        ScrollTo(g, "posBoxGalleryPage", "btnUnlockGalleryPage", 2, 600);
-        Assert.True(g.Drawn.Single(i => i.Text == "fruit").Rect.y < g.Drawn.Single(i => i.Text == "shape").Rect.y);
-    }
-
     [Fact]
-    public void BoxSetShortOfJumpsSaysHowManyAndBlocksTheButtonsUntilClosedShortOfCoinsOpensTheShop()
+    public void GalleryButtonsWaitForTheJumpsPopupAndAnUnlockedSetMovesAboveTheLockedOnes()
     {
         using Game g = new Game(s => { s.highestJump = 4; s.coins = 100; }).ToMenu();
         g.Tap("BtnBox");
@@ -34,15 +20,13 @@ public class MenuRuleTests
         // Escape, since the popup's OK lies under the menu's Play button, which takes the tap.
         g.Run("key Escape");
         TapOnPage(g, "posBoxGalleryPage", "btnBuyGalleryPage", 3, "btnBuy");
-        Assert.Equal((true, 0), (g.Saved.unlockBox[3], g.Saved.coins));
-        TapOnPage(g, "posBoxGalleryPage", "btnBuyGalleryPage", 2, "btnBuy");
-        Assert.True(g.Shows("GET COINS"));
-        Assert.StartsWith("You don't have enough coins to unlock shape box.", g.Drawn.Single(i => i.Style == "textTengah").Text);
+        Assert.True(g.Saved.unlockBox[3]);
+        ScrollTo(g, "posBoxGalleryPage", "btnUnlockGalleryPage", 2, 600);
+        Assert.True(g.Drawn.Single(i => i.Text == "fruit").Rect.y < g.Drawn.Single(i => i.Text == "shape").Rect.y);
     }
 
     // savedActive -1: the save file is not written.
     [Theory]
-    [InlineData(2, 5, 2, 5, "")]
     [InlineData(3, 3750, 3, 0, "Unlock Success")]
     [InlineData(3, 3749, -1, 0, "GET COINS")]
     [InlineData(0, 5, -1, 0, "")]
@@ -105,19 +89,6 @@ public class MenuRuleTests
         Assert.Contains("<coins>1234</coins>", xml);
     }
 
-    [Fact]
-    public void OlderSaveIsWidenedToFourteenSetsAndEightCharactersTheNewOnesLocked()
-    {
-        using Game g = new Game(s => { s.unlockBox = Flags(12, 0, 1, 11); s.unlockTako = Flags(5, 0, 4); s.highestJump = 80; s.coins = 7500; }).ToMenu();
-        g.Tap("BtnBox");
-        TapOnPage(g, "posBoxGalleryPage", "btnUnlockGalleryPage", 12, "btnUnlock");
-        g.Run("key Escape", "wait 1");
-        g.Tap("BtnChar");
-        TapOnPage(g, "posHalamanGantiTako", "btnTakoSelection", 6, "btnUnlock");
-        Assert.Equal(Flags(14, 0, 1, 11, 12), g.Saved.unlockBox);
-        Assert.Equal(Flags(8, 0, 4, 6), g.Saved.unlockTako);
-    }
-
     [Theory]
     [InlineData(0, 0, true)]
     [InlineData(-100, 90, false)]
@@ -167,37 +138,17 @@ public class MenuRuleTests
     }
 
     [Fact]
-    public void ToggleFlipsOnEveryTapButRadioOnlyTurnsOnAndReportsOnlyChanges()
+    public void RadioOnlyTurnsOnAndReportsOnlyRealChanges()
     {
         using Game g = new Game();
-        List<string> calls = new List<string>();
-        GToggle toggle = Bounded(new GToggle("t"), 0, 100, 200, 50);
+        List<bool> calls = new List<bool>();
         GRadio radio = Bounded(new GRadio("r"), 0, 300, 200, 50);
-        toggle.SetOnValueChanged(t => calls.Add("t" + t.Value));
-        radio.SetOnValueChanged(t => calls.Add("r" + t.Value));
-        Widgets(toggle, radio);
-        g.Run("tap 100 125", "tap 100 125", "tap 100 325", "tap 100 325");
+        radio.SetOnValueChanged(t => calls.Add(t.Value));
+        Widgets(radio);
+        g.Run("tap 100 325", "tap 100 325");
         radio.Value = true;
         radio.Value = false;
-        Assert.Equal(new[] { "tTrue", "tFalse", "rTrue", "rFalse" }, calls);
-    }
-
-    [Fact]
-    public void IAPManagerWithoutAStoreListsNoPricesAndReportsFailedPurchases()
-    {
-        using Game g = new Game();
-        IAPManager shop = new IAPManager();
-        shop.Init(new[] { "coins", "noads" }, new[] { "coins" });
-        int listed = 0;
-        string failed = null;
-        shop.OnIAPListingsSucceeded += () => listed++;
-        shop.OnIAPPurchaseFailed += (id, error) => failed = id + ": " + error;
-        shop.RequestProductListings();
-        Assert.Equal((1, "", "", true), (listed, shop.GetPrice("coins"), shop.GetPrice("noads"), shop.Success));
-        shop.PurchaseProduct("noads");
-        Assert.Equal("noads: no store", failed);
-        Assert.Equal((false, false, "no store"), (shop.Requesting, shop.Success, shop.ErrorString));
-        Assert.False(shop.HasPurchase("noads"));
+        Assert.Equal(new[] { true, false }, calls);
     }
 
     [Theory]

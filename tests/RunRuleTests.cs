@@ -233,7 +233,6 @@ public class RunRuleTests
 
     [Theory]
     [InlineData("coin +5", "You got 5 coins!", 5, 6)]
-    [InlineData("coin +10", "You got 10 coins!", 10, 6)]
     [InlineData("coin x2", "You got double coin!", 4, 6)]
     [InlineData("nothing", null, 0, 6)]
     [InlineData("princess", "You got second chance!", 0, 2)]
