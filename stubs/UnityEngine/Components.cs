@@ -98,7 +98,7 @@ namespace UnityEngine
         {
         }
 
-        public Vector3 localPosition { get; set; }
+        internal Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion rotation { get; set; }
 

@@ -38,7 +38,6 @@ namespace UnityEngine
         }
 
         public Texture2D texture { get; }
-        public bool isDone => true;
     }
 
     internal static class Coroutines

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float FrameTime = 1f / 60f;
+        internal const float FrameTime = 1f / 60f;
         internal const float FixedStep = 0.02f;
         private const double FrameSeconds = 1.0 / 60.0, FixedSeconds = 0.02;
         private static double fixedAccumulator;

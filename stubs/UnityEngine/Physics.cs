@@ -9,7 +9,6 @@ namespace UnityEngine
 
         public Vector2 velocity { get; set; }
         public float gravityScale { get; set; } = 1f;
-        public float mass { get; set; } = 1f;
 
         public void AddForce(Vector2 force) => forces.Add(force);
 
@@ -17,7 +16,7 @@ namespace UnityEngine
         {
             foreach (Vector2 f in forces)
             {
-                velocity += f * (Host.FixedStep / mass);
+                velocity += f * Host.FixedStep;
             }
             forces.Clear();
         }

@@ -226,10 +226,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour b && !b.started && b.awoken && IsRunning(b))
                 {
                     b.started = true;
-                    if (Send(b, "Start") is IEnumerator routine)
-                    {
-                        Coroutines.Start(b, routine);
-                    }
+                    Send(b, "Start");
                 }
             }
         }
