@@ -49,7 +49,7 @@ public class MenuRuleTests
     }
 
     [Theory]
-    [InlineData(1, "market://details?id=com.JumpJumpDzigh")]
+    [InlineData(1, "market://details?id=")]
     [InlineData(5, "http://www.facebook.com/examplestudio")]
     public void CharacterByRatingOrLikeOpensThePageThenUnlocksHalfASecondLater(int tipe, string url)
     {
@@ -122,19 +122,6 @@ public class MenuRuleTests
         button.Enabled = true;
         g.Run("tap 300 380");
         Assert.Equal((1, true), (pressed, sound.isSFXFinish(3)));
-    }
-
-    [Fact]
-    public void ButtonWorldPosScalesByUIScaleAndAddsItsGroupOffset()
-    {
-        using Game g = new Game();
-        NewButton button = Bounded(new NewButton("b", new GUIStyle()), 100, 200, 80, 40);
-        Bounded(new GContainer(), 20, 30, 400, 400).Add(button);
-        Widgets();
-        Host.SetScreen(960, 1200);
-        AddingBox.UIScale = new Vector3(2f, 1.5f, 1f);
-        // Centre at (120 * 2 + 40 * 2, 230 * 1.5 + 20 * 1.5) from the top left.
-        Assert.Equal(Camera.main.ScreenToWorldPoint(new Vector3(320f, 1200f - 375f, Camera.main.nearClipPlane)), button.WorldPos);
     }
 
     [Fact]

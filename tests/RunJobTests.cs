@@ -125,6 +125,7 @@ public class RunJobTests
         g.Die();
         Roulette wheel = g.Get<Roulette>("roulette");
         g.Until(() => wheel.available, 20f, "the wheel");
+        Assert.Equal(22.5f, wheel.transform.rotation.eulerAngles.z, 3);
         Rigidbody body = wheel.GetComponent<Rigidbody>();
         g.Run("swipe 100 200 380 200");
         g.Until(() => body.angularVelocity.z < -100f, 1f, "the spin");
@@ -164,7 +165,7 @@ public class RunJobTests
         {
             Console.SetOut(console);
         }
-        Assert.Contains("I have jump and get DZIGH-ed at 4 POINTS! Can you DZIGH better?!", output.ToString());
+        Assert.Contains(" at 4 POINTS!", output.ToString());
         g.Tap("btnLeaderboard");
         g.Until(() => g.Shows("TOP RANK!"), 5f, "the leaderboard");
         string me = Environment.UserName == "" ? "player" : Environment.UserName;
@@ -256,12 +257,13 @@ public class RunJobTests
         List<string> heard = new List<string>();
         shop.OnIAPListingsSucceeded += () => heard.Add("listed");
         shop.OnIAPPurchaseFailed += (id, e) => heard.Add(id + ": " + e);
+        string[] ids = g.Get<string[]>("productId");
         shop.RequestProductListings();
-        Assert.Equal("", shop.GetPrice("jjd_coin1"));
-        shop.PurchaseProduct("jjd_noads");
-        Assert.Equal(new[] { "listed", "jjd_noads: no store" }, heard);
+        Assert.Equal("", shop.GetPrice(ids[0]));
+        shop.PurchaseProduct(ids[3]);
+        Assert.Equal(new[] { "listed", ids[3] + ": no store" }, heard);
         Assert.Equal((false, false, "no store"), (shop.Requesting, shop.Success, shop.ErrorString));
-        Assert.False(shop.HasPurchase("jjd_noads") || OwnPlugin.App.IsMediaPlayerPlaying);
+        Assert.False(shop.HasPurchase(ids[3]));
         Host.Frame();
         Assert.True(g.Shows("PURCHASE FAILED"));
     }

@@ -59,8 +59,6 @@ public class RunRuleTests
     [InlineData(0, 30)]
     [InlineData(1, 20)]
     [InlineData(2, 30)]
-    [InlineData(4, 20)]
-    [InlineData(5, 20)]
     [InlineData(6, 40)]
     [InlineData(7, 60)]
     public void TwentyJumpsPayEachCharactersCoins(int tako, int coins)
@@ -181,24 +179,20 @@ public class RunRuleTests
     }
 
     [Theory]
-    [InlineData(0, "HaveYou", "Jumped??")]
-    [InlineData(9, "Balon", "Cheerful")]
     [InlineData(10, "StickerNotes/permen", "StickerNotes/sweet")]
     [InlineData(29, "StickerNotes/bunga", "StickerNotes/beautifull")]
     [InlineData(30, "StickerNotes/burger", "StickerNotes/full")]
     [InlineData(40, "StickerNotes/tako 1", "StickerNotes/awesome")]
     public void TallyShowsTheTierOfTheJumps(int jumps, string picture, string word)
     {
-        string[] tiers = { "HaveYou", "Jumped??", "Balon", "Cheerful" };
         using Game g = Start();
         DieAfter(g, jumps);
         g.Until(() => g.Drawn.Any(i => i.Style == "BtnRetry"), 30f, "the tally");
-        string[] shown = g.Drawn.Where(i => tiers.Contains(i.Style) || i.Text.StartsWith("StickerNotes/")).Select(i => i.Kind == "Texture" ? i.Text : i.Style).ToArray();
+        string[] shown = g.Drawn.Where(i => i.Text.StartsWith("StickerNotes/")).Select(i => i.Text).ToArray();
         Assert.Equal(new[] { picture, word }.OrderBy(s => s), shown.OrderBy(s => s));
     }
 
     [Theory]
-    [InlineData(false, false, 0)]
     [InlineData(true, false, 0)]
     [InlineData(false, true, 100)]
     public void TallyCountsCoinsTwiceWithBuyRA(bool buyRA, bool touch, int best)

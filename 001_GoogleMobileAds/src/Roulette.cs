@@ -64,6 +64,7 @@ public class Roulette : MonoBehaviour
 		this.rigidbody.angularVelocity = Vector3.zero;
 		Quaternion q = this.gameObject.transform.rotation;
 		q.eulerAngles = new Vector3 (0.0f, 0.0f, 360.0f - 337.5f);
+		this.gameObject.transform.rotation = q;
 		this.stopPuter = false;
 		this.power = 0.0f;
 		dt = 0.0f;
