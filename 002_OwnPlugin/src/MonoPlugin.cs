@@ -73,9 +73,6 @@ namespace OwnPlugin
 		/// </summary>
 		public static void RequestAllProductListings()
 		{
-			// With no store there is nothing to list; the answer comes at once.
-			if (OnRetrieveAllProductListingsSucceeded != null)
-				OnRetrieveAllProductListingsSucceeded(new List<ProductListing>());
 		}
 		
         /// <summary>
@@ -86,7 +83,7 @@ namespace OwnPlugin
         {
 			// With no store, each id is listed at once under its own name with no price known.
 			List<ProductListing> listings = new List<ProductListing>();
-			foreach (string id in productIds ?? new string[0])
+			foreach (string id in productIds)
 				listings.Add(new ProductListing { ProductId = id, Name = id, FormattedPrice = null, ProductType = ProductType.Unknown });
 			if (OnRetrieveAllProductListingsSucceeded != null)
 				OnRetrieveAllProductListingsSucceeded(listings);

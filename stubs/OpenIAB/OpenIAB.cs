@@ -6,19 +6,9 @@ namespace OnePF
 {
     public static class OpenIAB
     {
-        // Logical sku -> store name -> the store's own sku.
-        private static readonly Dictionary<string, Dictionary<string, string>> skus =
-            new Dictionary<string, Dictionary<string, string>>();
-
+        // The store's own skus only matter to a store that sells.
         public static void mapSku(string sku, string storeName, string storeSku)
         {
-            Dictionary<string, string> stores;
-            if (!skus.TryGetValue(sku, out stores))
-            {
-                stores = new Dictionary<string, string>();
-                skus[sku] = stores;
-            }
-            stores[storeName] = storeSku;
         }
 
         public static void init(Dictionary<string, string> options)
@@ -33,30 +23,12 @@ namespace OnePF
 
         public static void consumeProduct(Purchase purchase)
         {
-            OpenIABEventManager.RaiseConsumePurchaseFailed(purchase == null
-                ? "nothing to consume: no purchase given"
-                : "nothing to consume: " + purchase + " was not bought");
+            OpenIABEventManager.RaiseConsumePurchaseFailed("nothing to consume: no purchase given");
         }
 
         public static void purchaseProduct(string sku, string developerPayload = "")
         {
-            OpenIABEventManager.RaisePurchaseFailed("purchase of " + sku + StoreSkus(sku) + " failed: nothing can be bought in this store");
-        }
-
-        // " (store: storeSku, ...)" for a mapped sku, else empty.
-        private static string StoreSkus(string sku)
-        {
-            Dictionary<string, string> stores;
-            if (sku == null || !skus.TryGetValue(sku, out stores))
-            {
-                return string.Empty;
-            }
-            var parts = new List<string>();
-            foreach (KeyValuePair<string, string> store in stores)
-            {
-                parts.Add(store.Key + ": " + store.Value);
-            }
-            return " (" + string.Join(", ", parts) + ")";
+            OpenIABEventManager.RaisePurchaseFailed("purchase of " + sku + " failed: nothing can be bought in this store");
         }
     }
 

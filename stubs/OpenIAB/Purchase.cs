@@ -1,18 +1,10 @@
-// Stand-in for the OpenIAB plugin for Unity: a purchase of one sku.
+// Stand-in for the OpenIAB plugin for Unity: a purchase of one sku; this store never makes one.
 namespace OnePF
 {
     public class Purchase
     {
-        private readonly string sku;
-
-        internal Purchase(string sku)
+        private Purchase()
         {
-            this.sku = sku;
-        }
-
-        public override string ToString()
-        {
-            return "Purchase: " + sku;
         }
     }
 }

@@ -58,7 +58,7 @@ namespace UnityEngine
         public override string ToString() => name + " (" + GetType().FullName + ")";
     }
 
-    // Copies a GameObject hierarchy as the engine's Instantiate does (see engine-spec "Clone on Instantiate").
+    // Copies a GameObject hierarchy as the engine's Instantiate does.
     internal static class Cloner
     {
         internal static Object Clone(GameObject sourceRoot, Object original)
