@@ -4,7 +4,7 @@ using OwnPlugin;
 
 /// <summary>
 /// The shop over the store plugin OwnPlugin.IAP. Got through Singleton&lt;IAPManager&gt;.Instance; Init
-/// keeps the product ids and listens to the plugin once. Every request answers through one of the
+/// keeps the product ids and listens to the plugin. Every request answers through one of the
 /// four events.
 /// </summary>
 public class IAPManager : IShop
@@ -17,7 +17,6 @@ public class IAPManager : IShop
 	private string[] productIds = new string[0];
 	private string[] consumableIds = new string[0];
 	private Dictionary<string, ProductListing> listings = new Dictionary<string, ProductListing>();
-	private bool listening;
 
 	public bool Requesting { get; private set; }
 	public bool Success { get; private set; }
@@ -27,13 +26,10 @@ public class IAPManager : IShop
 	{
 		this.productIds = productIds;
 		this.consumableIds = consumableIds;
-		if (!listening) {
-			listening = true;
-			IAP.OnRetrieveAllProductListingsSucceeded += ListingsSucceeded;
-			IAP.OnRetrieveAllProductListingsFailed += ListingsFailed;
-			IAP.OnIAPPurchaseSucceeded += PurchaseSucceeded;
-			IAP.OnIAPPurchaseFailed += PurchaseFailed;
-		}
+		IAP.OnRetrieveAllProductListingsSucceeded += ListingsSucceeded;
+		IAP.OnRetrieveAllProductListingsFailed += ListingsFailed;
+		IAP.OnIAPPurchaseSucceeded += PurchaseSucceeded;
+		IAP.OnIAPPurchaseFailed += PurchaseFailed;
 	}
 
 	public void RequestProductListings()
