@@ -118,7 +118,10 @@ public class MenuJobTests
         string[] names = { "Ann", "Bob", "Cid", "Dee", "Eve" };
         string players = string.Join(",", names.Select((n, i) => $"{{\"user\":{{\"id\":\"{n.ToLower()}\",\"name\":\"{n}\"}},\"score\":{50 - 10 * i}}}"));
         File.WriteAllText(Path.Combine(g.SaveFolder, "facebook-scores.json"), "{\"data\":[" + players + "]}");
-        OpenPage(g.ToMenu(), "BtnLeaderboard", "Leaderboard");
+        g.ToMenu();
+        // A sign-in the game remembers but that has lapsed: the page signs in again.
+        g.Set("udahLogin", true);
+        OpenPage(g, "BtnLeaderboard", "Leaderboard");
 
         Assert.True(g.Shows("TOP RANK!"));
         for (int i = 0; i < 3; i++)
@@ -236,6 +239,8 @@ public class MenuJobTests
         g.Tap(button);
         g.Run("wait 1");
         Assert.Equal(title, g.Item("AtasanNote").Text);
+        // The page has slid in.
+        Assert.Equal(1, g.Get<int>("statePage"));
     }
 
     private static string Picture(string id) => $"https://graph.facebook.com/{id}/picture?width=100&height=100";

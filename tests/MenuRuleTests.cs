@@ -118,10 +118,10 @@ public class MenuRuleTests
         group.Add(button);
         SoundManager sound = Widgets(group);
         g.Run("tap 300 380");
-        Assert.Equal((0, false), (pressed, sound.isSFXFinish(3)));
+        Assert.Equal((0, true), (pressed, sound.isSFXFinish(3)));
         button.Enabled = true;
         g.Run("tap 300 380");
-        Assert.Equal((1, true), (pressed, sound.isSFXFinish(3)));
+        Assert.Equal((1, false), (pressed, sound.isSFXFinish(3)));
     }
 
     [Fact]

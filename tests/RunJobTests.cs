@@ -135,7 +135,10 @@ public class RunJobTests
         turn.eulerAngles = new Vector3(0f, 0f, segment == 0 ? 22.5f : (8 - segment) * 45f + 22.5f);
         wheel.transform.rotation = turn;
         body.angularVelocity = new Vector3(0f, 0f, 0.5f);
-        g.Until(() => g.Shows("You got 10 coins!"), 5f, "the prize");
+        g.Until(() => g.State == 17, 5f, "the prize");
+        // The prize shows once its jingle has ended.
+        Assert.True(g.Manager.GetComponent<SoundManager>().isSFXFinish(19));
+        g.Until(() => g.Shows("You got 10 coins!"), 5f, "the prize's popup");
         Assert.True(g.Shows("feris wheel/efek item feris wheel/coin +10"));
         Assert.Equal(20, g.Saved.coins);
         ToResults(g);
@@ -147,8 +150,27 @@ public class RunJobTests
     public void SubmitScoreToFacebook()
     {
         using Game g = new Game(d => d.ctShowWOF = 3);
-        File.WriteAllText(Path.Combine(g.SaveFolder, "facebook-scores.json"), "{\"data\":[{\"user\":{\"id\":\"ann-x\",\"name\":\"Ann\"},\"score\":50}]}");
+        string ann = "{\"data\":[{\"user\":{\"id\":\"ann-x\",\"name\":\"Ann\"},\"score\":50}]}";
+        File.WriteAllText(Path.Combine(g.SaveFolder, "facebook-scores.json"), ann);
         g.ToMenu().Play();
+        g.Die();
+        ToResults(g);
+        // A sign-in the game remembers but that has lapsed: the submit fails and can be made again.
+        g.Set("udahLogin", true);
+        g.Tap("btnSubmit");
+        g.Until(() => !g.Get<bool>("loading"), 5f, "the failure");
+        Host.Frame();
+        Assert.True(g.Shows("NETWORK ERROR") && !g.Shows("Submit Success"));
+        Assert.Contains(g.Drawn, i => i.Style == "btnSubmit");
+        g.Tap("btnOKN");
+        // Signed in from the menu's leaderboard, the player is then left off the list, as when no score was posted.
+        g.Tap("btnMenu");
+        g.Until(() => g.State == 0, 10f, "the menu");
+        g.Tap("BtnLeaderboard");
+        g.Until(() => g.Shows("TOP RANK!"), 5f, "the leaderboard");
+        File.WriteAllText(Path.Combine(g.SaveFolder, "facebook-scores.json"), ann);
+        g.Run("key Escape", "wait 1");
+        g.Play();
         g.Jump();
         g.Jump();
         g.Die();
@@ -167,7 +189,7 @@ public class RunJobTests
         }
         Assert.Contains(" at 4 POINTS!", output.ToString());
         g.Tap("btnLeaderboard");
-        g.Until(() => g.Shows("TOP RANK!"), 5f, "the leaderboard");
+        g.Run("wait 1");
         string me = Environment.UserName == "" ? "player" : Environment.UserName;
         Assert.Equal(new[] { "Ann", "50", me, "4" }, g.Drawn.Where(i => i.Style == "labelNamaL" || i.Style == "labelScoreL" && !i.Text.EndsWith(".")).Select(i => i.Text).Take(4));
     }
@@ -323,11 +345,11 @@ public class RunJobTests
         Assert.Equal(4.3f, peg.position.y, 3);
         Assert.Equal(new[] { "JuringOrangeB" }, face.Cast<Transform>().Where(t => t.Find("WarnaGelap")?.GetComponent<SpriteRenderer>().enabled == true).Select(t => t.name));
         SoundManager sound = g.Manager.GetComponent<SoundManager>();
-        Assert.False(sound.isSFXFinish(17));
+        Assert.True(sound.isSFXFinish(17));
         GameObject pin = new GameObject("pin");
         pin.AddComponent<Collider>();
         Host.Trigger(peg.gameObject, pin);
-        Assert.True(sound.isSFXFinish(17));
+        Assert.False(sound.isSFXFinish(17));
     }
 
     private sealed class WidgetView : MonoBehaviour

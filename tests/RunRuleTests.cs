@@ -194,6 +194,7 @@ public class RunRuleTests
 
     [Theory]
     [InlineData(true, false, 0)]
+    [InlineData(true, true, 0)]
     [InlineData(false, true, 100)]
     public void TallyCountsCoinsTwiceWithBuyRA(bool buyRA, bool touch, int best)
     {
@@ -227,7 +228,7 @@ public class RunRuleTests
 
     [Theory]
     [InlineData("coin +5", "You got 5 coins!", 5, 6)]
-    [InlineData("coin x2", "You got double coin!", 4, 6)]
+    [InlineData("coin x2", "You got double coin!", 2, 6)]
     [InlineData("nothing", null, 0, 6)]
     [InlineData("princess", "You got second chance!", 0, 2)]
     public void WheelGivesThePrizeOfTheSegmentItStopsOn(string prize, string popup, int gained, int end)
@@ -258,12 +259,15 @@ public class RunRuleTests
         using Game g = Start();
         Roulette wheel = ToWheel(g);
         SoundManager sound = g.Manager.GetComponent<SoundManager>();
-        Host.Swipe(new Vector2(x1, 800f - y1), new Vector2(x2, 800f - y2), frames);
-        g.Until(() => !Host.InputPending, 5f, "the swipe");
-        g.Run("wait 0.05");
+        // A swipe too weak to spin stays too weak when it is made again.
+        for (int i = 0; i < (spins ? 1 : 2); i++)
+        {
+            Host.Swipe(new Vector2(x1, 800f - y1), new Vector2(x2, 800f - y2), frames);
+            g.Until(() => !Host.InputPending, 5f, "the swipe");
+            g.Run("wait 0.05");
+        }
         Assert.Equal(spins, wheel.rigidbody.angularVelocity.z < 0f);
-        // isSFXFinish answers whether the effect still plays.
-        Assert.Equal(spins, sound.isSFXFinish(15) && sound.isSFXFinish(16));
+        Assert.Equal(!spins, sound.isSFXFinish(15) && sound.isSFXFinish(16));
     }
 
     [Fact]

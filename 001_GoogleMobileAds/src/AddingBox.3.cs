@@ -70,16 +70,19 @@ public partial class AddingBox : MonoBehaviour
 		{
 			stateChecker = 1;
 		}
-		// A failed login or score fetch only shows the submit button again; the steps below still
-		// run.
+		// A failed login or score fetch shows the submit button again and ends the submit.
 		if (stateChecker == -1)
 		{
 			btnSubmit.Visible = true;
+			loading = false;
+			yield break;
 		}
 		yield return StartCoroutine(GetMyScore());
 		if (stateChecker == -2)
 		{
 			btnSubmit.Visible = true;
+			loading = false;
+			yield break;
 		}
 		// The score is sent only when it beats the one already on Facebook, and the score is jumps
 		// plus coins.
@@ -361,6 +364,7 @@ public partial class AddingBox : MonoBehaviour
 				tempA = (tempB + UnityEngine.Random.Range(0, 2) + 1) % 3;
 			}
 			awan2[j].GetComponent<SpriteRenderer>().sprite = gambarAwan[tempA];
+			tempB = tempA;
 			vektorTemp = awan2[j].GetComponent<Transform>().position;
 			lastX += UnityEngine.Random.Range(1f, 2f);
 			lastY += UnityEngine.Random.Range(1.5f, 2.5f);
@@ -380,10 +384,11 @@ public partial class AddingBox : MonoBehaviour
 			tempTipeBgLaen = UnityEngine.Random.Range(0, gambarBgLaen.Length);
 			if (tempTipeBgLaen == lastTipeBgLaen)
 			{
-				// The shifted index can still equal the previous one when gambarBgLaen has few
-				// sprites, since the shift is 2 to 5.
-				tempTipeBgLaen = (lastTipeBgLaen + UnityEngine.Random.Range(1, 5) + 1) % gambarBgLaen.Length;
+				// The shifted index can still equal the previous one when gambarBgLaen has fewer
+				// than five sprites, since the shift is 1 to 4.
+				tempTipeBgLaen = (lastTipeBgLaen + UnityEngine.Random.Range(1, 5)) % gambarBgLaen.Length;
 			}
+			lastTipeBgLaen = tempTipeBgLaen;
 			bgLaen[j].GetComponent<SpriteRenderer>().sprite = gambarBgLaen[tempTipeBgLaen];
 			vektorTemp = bgLaen[j].GetComponent<Transform>().position;
 			lastXBgLaen += UnityEngine.Random.Range(2f, 5f);

@@ -128,6 +128,7 @@ public partial class AddingBox : MonoBehaviour {
 				tempA = (tempB+Random.Range(0,2)+1)%3;
 			}
 			awan2[a].GetComponent<SpriteRenderer>().sprite = gambarAwan[tempA];
+			tempB = tempA;
 			Vector3 tempDua = awan2[a].GetComponent<Transform>().position;
 			lastX += Random.Range(1f,2f);
 			lastY += Random.Range(1.5f,2.5f);
@@ -146,10 +147,11 @@ public partial class AddingBox : MonoBehaviour {
 		for (var a = 0;a < bgLaen.Length;a++) {
 			tempTipeBgLaen = Random.Range(0, gambarBgLaen.Length);
 			if (tempTipeBgLaen == lastTipeBgLaen) {
-				// On a repeat, the index is offset by 2..5 modulo the number of sprites. For
+				// On a repeat, the index is offset by 1..4 modulo the number of sprites. For
 				// example, with last 1 and 5 sprites, an offset of 3 gives 4.
-				tempTipeBgLaen = (lastTipeBgLaen+Random.Range(1,5)+1)%gambarBgLaen.Length;
+				tempTipeBgLaen = (lastTipeBgLaen+Random.Range(1,5))%gambarBgLaen.Length;
 			}
+			lastTipeBgLaen = tempTipeBgLaen;
 			bgLaen[a].GetComponent<SpriteRenderer>().sprite = gambarBgLaen[tempTipeBgLaen];
 			Vector3 tempDua = bgLaen[a].GetComponent<Transform>().position;
 			lastXBgLaen += Random.Range(2f,5f);
@@ -330,9 +332,9 @@ public partial class AddingBox : MonoBehaviour {
 		if (leaderboard != null) {
 			status = "Request Leaderboard Success | Rank: " + leaderboard.MyRank;
 			var scoreList = leaderboard.Scores;
-			// MyRank is 1-based, so subtracting 1 gives the list index. This relies on the user
-			// being present in the list.
-			myScoreOnFB = scoreList[leaderboard.MyRank-1].Score;
+			// MyRank is 1-based, so subtracting 1 gives the list index. A user with no entry yet
+			// (MyRank 0) has no score on Facebook.
+			myScoreOnFB = leaderboard.MyRank > 0 ? scoreList[leaderboard.MyRank-1].Score : 0;
 		} else {
 			if (FB.IsLoggedIn) {
 				status = "Request Leaderboard Failed";
@@ -441,6 +443,8 @@ public partial class AddingBox : MonoBehaviour {
 			} else {
 				status = "You have to Log In first";
 				stateChecker = 0;
+				udahLogin = false;
+				loading = false;
 			}
 		}
 	}
@@ -484,6 +488,10 @@ public partial class AddingBox : MonoBehaviour {
 			Dictionary<string, string> query = new Dictionary<string, string>();
 			query["score"] = ""+score;
 			FB.API ("/me/scores", HttpMethod.POST, OnRequestSubmitFinish, query);
+		} else {
+			// Signed out: nothing is sent, and the submit fails at once.
+			IsSuscces = false;
+			IsRequesting = false;
 		}
 	}
 	private void OnRequestSubmitFinish (FBResult result) {
@@ -509,6 +517,7 @@ public partial class AddingBox : MonoBehaviour {
 				status = "Submit score success";
 			} else {
 				status = "Submit score failed";
+				btnSubmit.Visible = true;
 				showPopUp = true;
 				textPopUp.Text = "NETWORK ERROR";
 			}
@@ -580,8 +589,9 @@ public partial class AddingBox : MonoBehaviour {
 						shadeHitam.Draw();
 						tempColor.a = 1f;
 						GUI.backgroundColor = tempColor;
+					} else {
+						shadeHitam.Draw();
 					}
-					shadeHitam.Draw();
 					if(jump.Visible || jump2.Visible) {
 						btnRetry.Draw();
 						btnBackMenu.Draw();
@@ -798,6 +808,7 @@ public partial class AddingBox : MonoBehaviour {
 					tempA = (tempB+Random.Range(0,2)+1)%3;
 				}
 				awanObj.GetComponent<SpriteRenderer>().sprite = gambarAwan[tempA];
+				tempB = tempA;
 				lastX += Random.Range(1f,2f);
 				lastY += Random.Range(1.5f,2.5f);
 				if (lastX > 3) {
@@ -826,6 +837,7 @@ public partial class AddingBox : MonoBehaviour {
 					tempA = (tempB+Random.Range(0,2)+1)%3;
 				}
 				awanObj.GetComponent<SpriteRenderer>().sprite = gambarAwan[tempA];
+				tempB = tempA;
 				lastX += Random.Range(1f,2f);
 				lastY += Random.Range(1.5f,2.5f);
 				if (lastX > 3) {
@@ -843,8 +855,9 @@ public partial class AddingBox : MonoBehaviour {
 				// in doRestart.
 				tempTipeBgLaen = Random.Range(0,5);
 				if (tempTipeBgLaen == lastTipeBgLaen) {
-					tempTipeBgLaen = (lastTipeBgLaen+Random.Range(1,5)+1)%5;
+					tempTipeBgLaen = (lastTipeBgLaen+Random.Range(1,5))%5;
 				}
+				lastTipeBgLaen = tempTipeBgLaen;
 				bgLaenObj.GetComponent<SpriteRenderer>().sprite = gambarBgLaen[tempTipeBgLaen];
 				lastXBgLaen += Random.Range(2f,5f);
 				lastYBgLaen += Random.Range(2f,3.5f);

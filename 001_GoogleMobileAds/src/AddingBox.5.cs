@@ -703,9 +703,9 @@ public partial class AddingBox : MonoBehaviour
 		{
 			case 0:
 				{
-					// A lerp toward 11 gets closer but may never reach it; the check ends as soon
-					// as x is at least 11.
-					if (posShowPage.x < 11)
+					// A lerp toward 11 gets closer but never reaches it in float steps; the check
+					// ends as soon as x is within 0.01 of 11.
+					if (posShowPage.x < 11 - 0.01f)
 					{
 						posShowPage.x = Mathf.Lerp(posShowPage.x, 11, Time.deltaTime * 20);
 						posAtasPage.x = Mathf.Lerp(posAtasPage.x, 11, Time.deltaTime * 20);
@@ -803,8 +803,8 @@ public partial class AddingBox : MonoBehaviour
 
 	IEnumerator ShowItem(int idxSound)
 	{
-		// This waits while isSFXFinish reports true for the sound, then shows the item.
-		while (soundPlayer.isSFXFinish(idxSound))
+		// This waits until isSFXFinish reports the sound has ended, then shows the item.
+		while (!soundPlayer.isSFXFinish(idxSound))
 			yield return null;
 
 		particleCahaya.SetActive (true);

@@ -48,10 +48,12 @@ public partial class AddingBox : MonoBehaviour
                 posLHighest.x = 0;
                 posBtnMenu.y = 480f;
 
-                // The walls are instantiated here because the skip can happen before state -9
-                // would have created them.
-                batasKiri = (GameObject)GameObject.Instantiate(Resources.Load("BatasKiri"));
-                batasKanan = (GameObject)GameObject.Instantiate(Resources.Load("BatasKanan"));
+                // The walls are instantiated here when the skip came before state -9 created them.
+                if (batasKiri == null)
+                {
+                    batasKiri = (GameObject)GameObject.Instantiate(Resources.Load("BatasKiri"));
+                    batasKanan = (GameObject)GameObject.Instantiate(Resources.Load("BatasKanan"));
+                }
 
                 Vector3 newPos		= batasKiri.GetComponent<Transform>().position;
                 // Places the side walls just past the visible screen edges. The half-width of an
@@ -319,6 +321,15 @@ public partial class AddingBox : MonoBehaviour
 							{
 								if (nCoin != 0)
 								{
+									// With buyRA the coins are doubled once, as in the
+									// step-by-step tally below.
+									if (saveData.buyRA && !textX2.Visible)
+									{
+										nCoin *= 2;
+										textX2.Visible = true;
+										scoreX2.Visible = true;
+										labelHasil[labelShown - 1, 1].Visible = false;
+									}
 									counterResult = nCoin;
                                     soundPlayer.playSFX(13);
 									labelHasil[labelShown - 1, 1].Text = "" + counterResult;
@@ -768,11 +779,10 @@ public partial class AddingBox : MonoBehaviour
 										case 2:
 											popUpWheelItem.Text = "You got double coin!";
 											amountToAdd = nCoin;
-											// Double coin credits twice this run's coins to the
-											// saved total right away. amountToAdd is only nCoin,
-											// so the on-screen counter shows the run's coins being
-											// doubled.
-											saveData.coins += nCoin * 2;
+											// The run's coins were banked at death, so double
+											// coin credits them once more right away, as the
+											// on-screen counter adds amountToAdd, nCoin, to them.
+											saveData.coins += nCoin;
 											saveEngine.SaveData(saveData);
 											itemToShow = 2;
 											break;

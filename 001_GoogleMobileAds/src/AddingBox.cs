@@ -347,6 +347,7 @@ public partial class AddingBox : MonoBehaviour {
 				tempA = ((tempB+UnityEngine.Random.Range(0, 2)+1)%3);
 			}
 			awan2[i].GetComponent<SpriteRenderer>().sprite = gambarAwan[tempA];
+			tempB = tempA;
 			
 			Vector3 posAwan2 = awan2[i].GetComponent<Transform>().position;						
 			lastX += UnityEngine.Random.Range(1f, 2f);
@@ -371,8 +372,9 @@ public partial class AddingBox : MonoBehaviour {
 			tempTipeBgLaen = UnityEngine.Random.Range(0, gambarBgLaen.Length);
 			if (tempTipeBgLaen==lastTipeBgLaen) {
 				// The replacement index is taken modulo 5, so it stays within 0 to 4.
-				tempTipeBgLaen = ((lastTipeBgLaen+UnityEngine.Random.Range(1, 5)+1)%5);
+				tempTipeBgLaen = ((lastTipeBgLaen+UnityEngine.Random.Range(1, 5))%5);
 			}
+			lastTipeBgLaen = tempTipeBgLaen;
 			bgLaen[i].GetComponent<SpriteRenderer>().sprite = gambarBgLaen[tempTipeBgLaen];
 			
 			Vector3 posBgLaen = bgLaen[i].GetComponent<Transform>().position;						

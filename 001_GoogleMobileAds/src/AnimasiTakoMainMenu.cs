@@ -16,6 +16,9 @@ public class AnimasiTakoMainMenu : MonoBehaviour {
 	private bool notShow;
 
 	private float second;
+
+	// True while the walk is inside a footstep window, so each step sounds once.
+	private bool diLangkah;
 	
 	/// <summary>
 	/// Awake runs before any setState call from the manager, so state is -1 until the menu assigns
@@ -74,9 +77,15 @@ public class AnimasiTakoMainMenu : MonoBehaviour {
 			normal = normal % 1;
 			if ((normal >= 0.2f && normal <= 0.3f) || (normal >= 0.7f && normal <= 0.8f))
 			{
-				// This fires on every frame inside a window, so one step may play the sound more
-				// than once.
-				manager.playSFX(4);
+				if (!diLangkah)
+				{
+					manager.playSFX(4);
+				}
+				diLangkah = true;
+			}
+			else
+			{
+				diLangkah = false;
 			}
 		}
 		

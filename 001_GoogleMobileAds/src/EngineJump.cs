@@ -111,6 +111,7 @@ public class EngineJump : MonoBehaviour {
 			{
 				Vector3 getPos = gameObject.GetComponent<Transform>().position;
 				getPos.y = getPos.y - 0.1f;
+				gameObject.GetComponent<Transform>().position = getPos;
 				
 				Color color = gameObject.GetComponent<SpriteRenderer>().color;
 				color.a = color.a - 0.1f;

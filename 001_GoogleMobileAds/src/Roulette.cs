@@ -88,6 +88,7 @@ public class Roulette : MonoBehaviour
 					// Real time is used, so swipe timing ignores Time.timeScale.
 					sTime = Time.realtimeSinceStartup;
 					doPuter = true;
+					totalS = 0.0f;
 				break;
 				case TouchPhase.Ended :
 					dt = Time.realtimeSinceStartup - sTime;

@@ -50,10 +50,10 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// True while effect idx still plays; a muted effect plays silently and ends all the same.
+	/// True once effect idx has ended; a muted effect plays silently and ends all the same.
 	/// </summary>
 	public bool isSFXFinish (int idx) {
-		return sfxSource[idx].isPlaying;
+		return !sfxSource[idx].isPlaying;
 	}
 
 	public void muteBGM () {
