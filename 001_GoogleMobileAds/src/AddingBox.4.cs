@@ -443,8 +443,8 @@ public partial class AddingBox : MonoBehaviour {
 			} else {
 				status = "You have to Log In first";
 				stateChecker = 0;
+				// The page signs in again, and RequestLogin clears loading.
 				udahLogin = false;
-				loading = false;
 			}
 		}
 	}
