@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -57,7 +58,7 @@ public partial class AddingBox : MonoBehaviour
 	}
 
 	// Process
-	private System.Collections.IEnumerator trySubmitScore()
+	private IEnumerator trySubmitScore()
 	{
 		loading = true;
 		// RequestLogin is expected to set stateChecker to -1 on failure; the already logged-in
@@ -276,7 +277,7 @@ public partial class AddingBox : MonoBehaviour
 		timeGame = 1f;
 		counterMusic = 0;
 		notCreated = true;
-		apaaja = false;
+		rowsCycled = false;
 		GetComponent<SoundManager>().changePitch(timeGame);
 		
 		Vector3 vektorTemp = Camera.main.gameObject.GetComponent<Transform>().position;
@@ -501,135 +502,135 @@ public partial class AddingBox : MonoBehaviour
 	// To set labels, images and unlock/buy buttons in Box page
 	private void updateIsiBoxPage()
 	{
-		string[] array = new string[]{"alphabet","number","shape","fruit","clothes","kitchen","flower","electronic","sports","animal","space","vehicles","Rangers\' Bot","Own Rangers"};
+		string[] boxNames = new string[]{"alphabet","number","shape","fruit","clothes","kitchen","flower","electronic","sports","animal","space","vehicles","Rangers\' Bot","Own Rangers"};
 		// Keeps the current scroll offset of the gallery across a rebuild; 250 is the default when
 		// no page exists yet.
-		float num = 250f;
-		// Each entry's index is the box index used by unlockBox, welvevioBox, syaratBox, buyBox and
+		float scrollY = 250f;
+		// Each entry's index is the box index used by unlockBox, gambarBox, syaratBox, buyBox and
 		// the gallery button arrays, so order and length must match them.
 		if (boxGalleryPage != null)
 		{
-			num = posBoxGalleryPage.y;
+			scrollY = posBoxGalleryPage.y;
 		}
 		// The bounding is recreated at y = 250 and only gets the saved scroll offset back at the
 		// end, after the content height is known.
 		posBoxGalleryPage = new Rect(20f, 250f, 440f, 1500f);
 		boxGalleryPage = new GContainer();
 		boxGalleryPage.SetBounding(posBoxGalleryPage);
-		btnUnlockGalleryPage = new NewButton[array.Length];
-		btnBuyGalleryPage = new NewButton[array.Length];
+		btnUnlockGalleryPage = new NewButton[boxNames.Length];
+		btnBuyGalleryPage = new NewButton[boxNames.Length];
 		
-		int num2 = 0;
+		int y = 0;
 		
 		// Unlocked boxes are laid out first and locked ones after, so an unlock moves that box
 		// above every locked box.
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < boxNames.Length; j++)
 		{
 			if (unlockBox[j])
 			{
-				GLabel o = new GLabel(array[j], guiskin.GetStyle("label"));
-				o.SetBounding(new Rect(20f, (float)num2, 400f, 50f));
-				boxGalleryPage.Add(o);
-				num2 += 50;
-				for (int i = 0; i < welvevioBox[j].Length; i++)
+				GLabel nameLabel = new GLabel(boxNames[j], guiskin.GetStyle("label"));
+				nameLabel.SetBounding(new Rect(20f, y, 400f, 50f));
+				boxGalleryPage.Add(nameLabel);
+				y += 50;
+				for (int i = 0; i < gambarBox[j].Length; i++)
 				{
 					// Five thumbnails per row of 80 px: item 5 starts a new row, so 12 items take
 					// three rows and add 160 px beyond the first row.
 					if (i % 5 == 0 && i != 0)
 					{
-						num2 += 80;
+						y += 80;
 					}
 					GImage g = null;
 					if (unlockBox[j] || i == 0)
 					{
-						g = new GImage(welvevioBox[j][i].texture);
+						g = new GImage(gambarBox[j][i].texture);
 					}
 					else
 					{
 						g = new GImage(gambarTanya);
 					}
-					g.SetBounding(new Rect((float)(20 + i % 5 * 80), (float)num2, 80f, 80f));
+					g.SetBounding(new Rect(20 + i % 5 * 80, y, 80f, 80f));
 					boxGalleryPage.Add(g);
 					// The frame image is drawn over the thumbnail at the same rect and is picked
 					// at random on every rebuild.
-					g = new GImage(welvevioBingkai[UnityEngine.Random.Range(0, welvevioBingkai.Length)].texture);
-					g.SetBounding(new Rect((float)(20 + i % 5 * 80), (float)num2, 80f, 80f));
+					g = new GImage(gambarBingkai[UnityEngine.Random.Range(0, gambarBingkai.Length)].texture);
+					g.SetBounding(new Rect(20 + i % 5 * 80, y, 80f, 80f));
 					boxGalleryPage.Add(g);
 				}
-				num2 += 130;
+				y += 130;
 			}
 		}
 		
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < boxNames.Length; j++)
 		{
 			if (!unlockBox[j])
 			{
-				GLabel o = new GLabel(array[j], guiskin.GetStyle("label"));
-				o.SetBounding(new Rect(20f, (float)num2, 400f, 50f));
-				boxGalleryPage.Add(o);
-				num2 += 50;
-				for (int i = 0; i < welvevioBox[j].Length; i++)
+				GLabel nameLabel = new GLabel(boxNames[j], guiskin.GetStyle("label"));
+				nameLabel.SetBounding(new Rect(20f, y, 400f, 50f));
+				boxGalleryPage.Add(nameLabel);
+				y += 50;
+				for (int i = 0; i < gambarBox[j].Length; i++)
 				{
 					if (i % 5 == 0 && i != 0)
 					{
-						num2 += 80;
+						y += 80;
 					}
 					GImage g = null;
 					if (unlockBox[j] || i == 0)
 					{
-						g = new GImage(welvevioBox[j][i].texture);
+						g = new GImage(gambarBox[j][i].texture);
 					}
 					else
 					{
 						g = new GImage(gambarTanya);
 					}
-					g.SetBounding(new Rect((float)(20 + i % 5 * 80), (float)num2, 80f, 80f));
+					g.SetBounding(new Rect(20 + i % 5 * 80, y, 80f, 80f));
 					boxGalleryPage.Add(g);
-					g = new GImage(welvevioBingkai[UnityEngine.Random.Range(0, welvevioBingkai.Length)].texture);
-					g.SetBounding(new Rect((float)(20 + i % 5 * 80), (float)num2, 80f, 80f));
+					g = new GImage(gambarBingkai[UnityEngine.Random.Range(0, gambarBingkai.Length)].texture);
+					g.SetBounding(new Rect(20 + i % 5 * 80, y, 80f, 80f));
 					boxGalleryPage.Add(g);
 				}
 				// Locked boxes get 100 px below the last row plus 146 px for the buttons and price
 				// labels; unlocked boxes get 130 px in total.
-				num2 += 100;
-				GLabel o2;
+				y += 100;
+				GLabel priceLabel;
 				// Only indexes below 11 get a coin Buy button; the rest can only be unlocked by
 				// jumps and get one centered Unlock button.
 				if (j < 11)
 				{
 					btnUnlockGalleryPage[j] = new NewButton("", guiskin.GetStyle("btnUnlock"), null);
 					btnUnlockGalleryPage[j].SetOnPressed(btnUnlockBoxClick);
-					btnUnlockGalleryPage[j].SetBounding(new Rect(40f, (float)num2, 167f, 66f));
+					btnUnlockGalleryPage[j].SetBounding(new Rect(40f, y, 167f, 66f));
 					boxGalleryPage.Add(btnUnlockGalleryPage[j]);
 					btnBuyGalleryPage[j] = new NewButton("", guiskin.GetStyle("btnBuy"), null);
 					btnBuyGalleryPage[j].SetOnPressed(btnBuyBoxClick);
-					btnBuyGalleryPage[j].SetBounding(new Rect(233f, (float)num2, 167f, 66f));
+					btnBuyGalleryPage[j].SetBounding(new Rect(233f, y, 167f, 66f));
 					boxGalleryPage.Add(btnBuyGalleryPage[j]);
-					o2 = new GLabel("" + syaratBox[j] + " jumps", guiskin.GetStyle("textTengah"));
-					o2.SetBounding(new Rect(40f, (float)(num2 + 66), 167f, 40f));
-					boxGalleryPage.Add(o2);
-					o2 = new GLabel("" + buyBox[j] + " coins", guiskin.GetStyle("textTengah"));
-					o2.SetBounding(new Rect(233f, (float)(num2 + 66), 167f, 40f));
-					boxGalleryPage.Add(o2);
+					priceLabel = new GLabel("" + syaratBox[j] + " jumps", guiskin.GetStyle("textTengah"));
+					priceLabel.SetBounding(new Rect(40f, y + 66, 167f, 40f));
+					boxGalleryPage.Add(priceLabel);
+					priceLabel = new GLabel("" + buyBox[j] + " coins", guiskin.GetStyle("textTengah"));
+					priceLabel.SetBounding(new Rect(233f, y + 66, 167f, 40f));
+					boxGalleryPage.Add(priceLabel);
 				}
 				else
 				{
 					btnUnlockGalleryPage[j] = new NewButton("", guiskin.GetStyle("btnUnlock"), null);
 					btnUnlockGalleryPage[j].SetOnPressed(btnUnlockBoxClick);
-					btnUnlockGalleryPage[j].SetBounding(new Rect(137f, (float)num2, 167f, 66f));
+					btnUnlockGalleryPage[j].SetBounding(new Rect(137f, y, 167f, 66f));
 					boxGalleryPage.Add(btnUnlockGalleryPage[j]);
-					o2 = new GLabel("" + syaratBox[j] + " jumps", guiskin.GetStyle("textTengah"));
-					o2.SetBounding(new Rect(137f, (float)(num2 + 66), 167f, 40f));
-					boxGalleryPage.Add(o2);
+					priceLabel = new GLabel("" + syaratBox[j] + " jumps", guiskin.GetStyle("textTengah"));
+					priceLabel.SetBounding(new Rect(137f, y + 66, 167f, 40f));
+					boxGalleryPage.Add(priceLabel);
 				}
-				num2 += 146;
+				y += 146;
 			}
 		}
 		
 		// Content height comes from the running offset, so the scroll range follows the number of
 		// boxes and items laid out.
-		posBoxGalleryPage.height = (float)num2;
-		posBoxGalleryPage.y = num;
+		posBoxGalleryPage.height = y;
+		posBoxGalleryPage.y = scrollY;
 	}
 
 
@@ -861,17 +862,17 @@ public partial class AddingBox : MonoBehaviour
 				GameObject ranger1 = rangerObject;
 				// New instances are created and placed at the old ones' positions before the old
 				// ones are destroyed, so the old transforms are still valid when read.
-				takoPose = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoMenus[tipe]));
+				takoPose = (GameObject)Instantiate(Resources.Load(takoMenus[tipe]));
 				takoPose.GetComponent<Transform>().position = takoPose1.GetComponent<Transform>().position;
 				takoPose.GetComponent<AnimasiTakoMainMenu>().revive();
-				takoGameplay = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoGameplays[tipe]));
+				takoGameplay = (GameObject)Instantiate(Resources.Load(takoGameplays[tipe]));
 				takoGameplay.GetComponent<Transform>().position = takoGameplay1.GetComponent<Transform>().position;
 				// Only types 0 to 4 have a ranger object and a gameboy sprite; for other types
 				// rangerObject becomes null, and the destroy of the old one below is guarded for
 				// that.
 				if (tipe >= 0 && tipe <= 4)
 				{
-					rangerObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoRanger[tipe]));
+					rangerObject = (GameObject)Instantiate(Resources.Load(takoRanger[tipe]));
 					rangerObject.SetActive(false);
 					gameboy.GetComponent<SpriteRenderer>().sprite = gambarGameboy[tipe];
 					
@@ -886,11 +887,11 @@ public partial class AddingBox : MonoBehaviour
 				btnSelectTako[takoActive].Visible = false;
 				saveData.takoActive = takoActive;
 				saveEngine.SaveData(saveData);
-				UnityEngine.Object.Destroy(takoPose1);
-				UnityEngine.Object.Destroy(takoGameplay1);
+				Destroy(takoPose1);
+				Destroy(takoGameplay1);
 				if (ranger1 != null)
 				{
-					UnityEngine.Object.Destroy(ranger1);
+					Destroy(ranger1);
 				}
 			}
 			else if (tipe == 1)
@@ -912,14 +913,14 @@ public partial class AddingBox : MonoBehaviour
 				GameObject takoPose1 = takoPose;
 				GameObject takoGameplay1 = takoGameplay;
 				GameObject ranger1 = rangerObject;
-				takoPose = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoMenus[tipe]));
+				takoPose = (GameObject)Instantiate(Resources.Load(takoMenus[tipe]));
 				takoPose.GetComponent<Transform>().position = takoPose1.GetComponent<Transform>().position;
 				takoPose.GetComponent<AnimasiTakoMainMenu>().revive();
-				takoGameplay = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoGameplays[tipe]));
+				takoGameplay = (GameObject)Instantiate(Resources.Load(takoGameplays[tipe]));
 				takoGameplay.GetComponent<Transform>().position = takoGameplay1.GetComponent<Transform>().position;
 				if (tipe >= 0 && tipe <= 4)
 				{
-					rangerObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoRanger[tipe]));
+					rangerObject = (GameObject)Instantiate(Resources.Load(takoRanger[tipe]));
 					rangerObject.SetActive(false);
 					gameboy.GetComponent<SpriteRenderer>().sprite = gambarGameboy[tipe];
 				}
@@ -938,11 +939,11 @@ public partial class AddingBox : MonoBehaviour
 				saveData.takoActive = takoActive;
 				saveData.unlockTako = unlockTako;
 				saveEngine.SaveData(saveData);
-				UnityEngine.Object.Destroy(takoPose1);
-				UnityEngine.Object.Destroy(takoGameplay1);
+				Destroy(takoPose1);
+				Destroy(takoGameplay1);
 				if (ranger1 != null)
 				{
-					UnityEngine.Object.Destroy(ranger1);
+					Destroy(ranger1);
 				}
 				showPopUp = true;
 				textPopUp.Text = "Unlock Success";
@@ -956,7 +957,7 @@ public partial class AddingBox : MonoBehaviour
 	}
 
 	// Unlocks and changes Tako shortly after opening the rating or Facebook page
-	private System.Collections.IEnumerator changeWhileRating(int tipe)
+	private IEnumerator changeWhileRating(int tipe)
 	{
 		// The half-second wait lets the app hand off to the opened page before the scene objects
 		// are swapped.
@@ -968,15 +969,15 @@ public partial class AddingBox : MonoBehaviour
 		GameObject takoPose1 = takoPose;
 		GameObject takoGameplay1 = takoGameplay;
 		GameObject ranger1 = rangerObject;
-		takoPose = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoMenus[tipe]));
+		takoPose = (GameObject)Instantiate(Resources.Load(takoMenus[tipe]));
 		takoPose.GetComponent<Transform>().position = takoPose1.GetComponent<Transform>().position;
 		takoPose.GetComponent<AnimasiTakoMainMenu>().revive();
-		takoGameplay = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoGameplays[tipe]));
+		takoGameplay = (GameObject)Instantiate(Resources.Load(takoGameplays[tipe]));
 		takoGameplay.GetComponent<Transform>().position = takoGameplay1.GetComponent<Transform>().position;
 		takoGameplay.SetActive(false);
 		if (tipe >= 0 && tipe <= 4)
 		{
-			rangerObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(takoRanger[tipe]));
+			rangerObject = (GameObject)Instantiate(Resources.Load(takoRanger[tipe]));
 			rangerObject.SetActive(false);
 			gameboy.GetComponent<SpriteRenderer>().sprite = gambarGameboy[tipe];
 		}
@@ -991,11 +992,11 @@ public partial class AddingBox : MonoBehaviour
 		ketUnlockTako[takoActive].Visible = false;
 		saveData.takoActive = takoActive;
 		saveEngine.SaveData(saveData);
-		UnityEngine.Object.Destroy(takoPose1);
-		UnityEngine.Object.Destroy(takoGameplay1);
+		Destroy(takoPose1);
+		Destroy(takoGameplay1);
 		if (ranger1 != null)
 		{
-			UnityEngine.Object.Destroy(ranger1);
+			Destroy(ranger1);
 		}
 		showPopUp = true;
 		textPopUp.Text = "Unlock Success";

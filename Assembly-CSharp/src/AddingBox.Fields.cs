@@ -35,7 +35,7 @@ public partial class AddingBox : MonoBehaviour {
 	private int counterJump, nCoin, counterGame, counterGamePlay, counterMusic, counterResult, totalJump, syaratJump2;
 	private int ctPembuat, lokasiDibuat, posGameBoy, takoActive, counterMoveTakoTutor, labelShown, itemToShow, amountToAdd;
 	private float timeGame, opacity, posBoxBay;
-	private bool showTutorial, notCreated, apaaja, doRandom, evolved, gotoRes, isHighScore, isRestart;
+	private bool showTutorial, notCreated, rowsCycled, doRandom, evolved, gotoRes, isHighScore, isRestart;
 	private bool udahShowWOF, mustPlayBGM, lastTakoMovement, nightMode;
 	private int[] buyTako, syaratBox, buyBox;
 	private bool[] unlockBox, unlockTako;
@@ -55,8 +55,8 @@ public partial class AddingBox : MonoBehaviour {
 	private Roulette roulette;
 	private string[] takoMenus, takoGameplays, takoRanger;
 	private Sprite[] bingkai, gambarObsTanah, gambarAwanBlkg, gambarBgLaen, gambarAwan, gambarReward;
-	private Sprite[] welvevioBingkai;
-	private Sprite[][] welvevioBox, sprIsiBox;
+	private Sprite[] gambarBingkai;
+	private Sprite[][] gambarBox, sprIsiBox;
 	private Texture2D gambarTanya;
 	private Texture[] profTextures;
 	private Vector3 posParCah;
@@ -78,7 +78,7 @@ public partial class AddingBox : MonoBehaviour {
 	private bool noAds, displayingAds;
 	private int ctAds;
 	private float timeAds;
-	private bool initFbSuccess, udahLogin, IsRequesting, IsSuscces;
+	private bool initFbSuccess, udahLogin, IsRequesting, IsSuccess;
 	private FBLeaderboard Leaderboard;
 	private int myScoreOnFB;
 

@@ -124,8 +124,8 @@ public partial class AddingBox : MonoBehaviour {
 		candy.SetBounding(new Rect(180f, 280, 221f, 189f));
 		notes.Add(candy);
 		
-		Texture textureBeautifull = (Texture)Resources.Load("StickerNotes/beautifull");
-		beautiful = new GImage(textureBeautifull);
+		Texture textureBeautiful = (Texture)Resources.Load("StickerNotes/beautifull");
+		beautiful = new GImage(textureBeautiful);
 		beautiful.SetBounding(new Rect(140f, 440, 257f, 82f));
 		notes.Add(beautiful);
 		
@@ -278,18 +278,18 @@ public partial class AddingBox : MonoBehaviour {
 			// resource gives a null texture, and tex.width then throws.
 			Texture tex = (Texture)Resources.Load("TakoSelection/"+sNameRef[i]);
 			GImage gi = new GImage(tex);
-			gi.SetBounding(new Rect(185f, (float)(i*320),tex.width,
+			gi.SetBounding(new Rect(185f, i*320,tex.width,
 			tex.height));
 			halamanGantiTako.Add(gi);
 			
 			tex = (Texture)Resources.Load("TakoSelection/"+sTypeRef[i]);
 			gi = new GImage(tex);
-			gi.SetBounding(new Rect(20, (float) (i*320),tex.width,
+			gi.SetBounding(new Rect(20, i*320,tex.width,
 			tex.height));
 			halamanGantiTako.Add(gi);
 			
 			GLabel gl = new GLabel(sDescRef[i],guiskin.GetStyle("textKiri"));
-			gl.SetBounding(new Rect(185, (float)(i*320+80), 220f, 120f));
+			gl.SetBounding(new Rect(185, i*320+80, 220f, 120f));
 			halamanGantiTako.Add(gl);
 			
 			// Index 5 is placed 20 units higher than the rest: buttons at i*320+180 instead of
@@ -299,43 +299,43 @@ public partial class AddingBox : MonoBehaviour {
 			{
 				
 				btnTakoSelection[i] = new NewButton(string.Empty,guiskin.GetStyle("btnUnlock"));
-				btnTakoSelection[i].SetBounding(new Rect(250, (float)(i*320+180), 167f, 66f));
+				btnTakoSelection[i].SetBounding(new Rect(250, i*320+180, 167f, 66f));
 				btnTakoSelection[i].SetOnPressed(arrFunction[i]);
 				halamanGantiTako.Add(btnTakoSelection[i]);
 							
 				ketUnlockTako[i] = new GLabel(sConditionRef[i],guiskin.GetStyle("textTengah"));
-				ketUnlockTako[i].SetBounding(new Rect(250f, (float)(i*320+246), 167f, 40));
+				ketUnlockTako[i].SetBounding(new Rect(250f, i*320+246, 167f, 40));
 				halamanGantiTako.Add(ketUnlockTako[i]);
 				
 				btnSelectTako[i] = new NewButton(string.Empty,guiskin.GetStyle("btnSelect"));
-				btnSelectTako[i].SetBounding(new Rect(250, (float)(i*320+180), 167f, 66f));
+				btnSelectTako[i].SetBounding(new Rect(250, i*320+180, 167f, 66f));
 				btnSelectTako[i].SetOnPressed(arrFunction[i]);
 				halamanGantiTako.Add(btnSelectTako[i]);
 				
 				tex = (Texture)Resources.Load("Button/selected");
 				textSelected[i] = new GImage(tex);
-				textSelected[i].SetBounding(new Rect(150f, (float)(i*320+160), tex.width,tex.height));
+				textSelected[i].SetBounding(new Rect(150f, i*320+160, tex.width,tex.height));
 				halamanGantiTako.Add(textSelected[i]);
 				textSelected[i].Visible = false;
 				
 			}else{
 				btnTakoSelection[i] = new NewButton(string.Empty,guiskin.GetStyle("btnUnlock"));
-				btnTakoSelection[i].SetBounding(new Rect(250, (float)(i*320+200), 167f, 66f));
+				btnTakoSelection[i].SetBounding(new Rect(250, i*320+200, 167f, 66f));
 				btnTakoSelection[i].SetOnPressed(arrFunction[i]);
 				halamanGantiTako.Add(btnTakoSelection[i]);
 							
 				ketUnlockTako[i] = new GLabel(sConditionRef[i],guiskin.GetStyle("textTengah"));
-				ketUnlockTako[i].SetBounding(new Rect(250f, (float)(i*320+266), 167f, 40));
+				ketUnlockTako[i].SetBounding(new Rect(250f, i*320+266, 167f, 40));
 				halamanGantiTako.Add(ketUnlockTako[i]);
 				
 				btnSelectTako[i] = new NewButton(string.Empty,guiskin.GetStyle("btnSelect"));
-				btnSelectTako[i].SetBounding(new Rect(250, (float)(i*320+200), 167f, 66f));
+				btnSelectTako[i].SetBounding(new Rect(250, i*320+200, 167f, 66f));
 				btnSelectTako[i].SetOnPressed(arrFunction[i]);
 				halamanGantiTako.Add(btnSelectTako[i]);
 				
 				tex = (Texture)Resources.Load("Button/selected");
 				textSelected[i] = new GImage(tex);
-				textSelected[i].SetBounding(new Rect(150f, (float)(i*320+180), tex.width,tex.height));
+				textSelected[i].SetBounding(new Rect(150f, i*320+180, tex.width,tex.height));
 				halamanGantiTako.Add(textSelected[i]);
 				textSelected[i].Visible = false;
 			}
@@ -562,18 +562,18 @@ public partial class AddingBox : MonoBehaviour {
 		// button therefore lands at 1000, inside the 1080-high page.
 		for(int i=0; i<3; i++)
 		{
-			Texture texChesket = (Texture)Resources.Load("IAP/"+sItem[i]);
-			GImage iChest = new GImage(texChesket);
+			Texture texChest = (Texture)Resources.Load("IAP/"+sItem[i]);
+			GImage iChest = new GImage(texChest);
 			GLabel textItemName = new GLabel(sJumlah[i],guiskin.GetStyle("label"));
-			textItemName.SetBounding(new Rect(0f, (float)(i*300+200),440f, 40.0f));
-			iChest.SetBounding(new Rect(40f,(float)(i*300+260),125f,125f));
+			textItemName.SetBounding(new Rect(0f, i*300+200,440f, 40.0f));
+			iChest.SetBounding(new Rect(40f,i*300+260,125f,125f));
 			GLabel textIsi1 = new GLabel(sIsi[i],guiskin.GetStyle("textKiri"));
-			textIsi1.SetBounding(new Rect(190f,(float)(i*300+260),240f,125f));
+			textIsi1.SetBounding(new Rect(190f,i*300+260,240f,125f));
 					
 			NewButton btnBuyChest = new NewButton(string.Empty,guiskin.GetStyle("btnBuy"));
 			btnBuyChest.SetOnPressed(arrBuyFunction[i]);
-			btnBuyChest.SetBounding(new Rect(250f,(float)(i*300+400),167f,66f));
-			lHargaRef[i].SetBounding(new Rect(40f,(float)(i*300+400),200f,40f));
+			btnBuyChest.SetBounding(new Rect(250f,i*300+400,167f,66f));
+			lHargaRef[i].SetBounding(new Rect(40f,i*300+400,200f,40f));
 		
 			halamanIAP.Add(iChest);
 			halamanIAP.Add(textItemName);

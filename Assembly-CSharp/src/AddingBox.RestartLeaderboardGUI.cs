@@ -108,7 +108,7 @@ public partial class AddingBox : MonoBehaviour {
 			takoGameplay.GetComponent<Tako>().setBackSecondChance();
 		}
 
-		apaaja = false;
+		rowsCycled = false;
 		notCreated = true;
 		opacity = 0.3f;
 
@@ -462,7 +462,7 @@ public partial class AddingBox : MonoBehaviour {
 			profTextures[i] = www.texture;
 			listScoreboard.Add(createImage(profTextures[i], 
 					new Rect(85f, lastYPP+5, 70f, 70f)));
-			listScoreboard.Add(createImage(welvevioBingkai[ Random.Range(0,welvevioBingkai.Length) ].texture, 
+			listScoreboard.Add(createImage(gambarBingkai[ Random.Range(0,gambarBingkai.Length) ].texture, 
 					new Rect(80f, lastYPP, 80f, 80f)));
 			lastYPP += 100;
 		}
@@ -478,7 +478,7 @@ public partial class AddingBox : MonoBehaviour {
 			Texture tex = profTextures[i];
 			listScoreboard.Add(createImage(tex, 
 					new Rect(85f, lastYPP+5, 70f, 70f)));
-			listScoreboard.Add(createImage(welvevioBingkai[ Random.Range(0,welvevioBingkai.Length) ].texture, 
+			listScoreboard.Add(createImage(gambarBingkai[ Random.Range(0,gambarBingkai.Length) ].texture, 
 					new Rect(80f, lastYPP, 80f, 80f)));
 			lastYPP += 100;
 		}
@@ -490,13 +490,13 @@ public partial class AddingBox : MonoBehaviour {
 			FB.API ("/me/scores", HttpMethod.POST, OnRequestSubmitFinish, query);
 		} else {
 			// Signed out: nothing is sent, and the submit fails at once.
-			IsSuscces = false;
+			IsSuccess = false;
 			IsRequesting = false;
 		}
 	}
 	private void OnRequestSubmitFinish (FBResult result) {
 		// Records whether the post succeeded; RequestSubmitScore reads it once IsRequesting clears.
-		IsSuscces = result.Error == null;
+		IsSuccess = result.Error == null;
 		IsRequesting = false;
 	}
 	private IEnumerator RequestSubmitScore (string submitScore) {
@@ -513,7 +513,7 @@ public partial class AddingBox : MonoBehaviour {
 				yield return null;
 			}
 			
-			if (IsSuscces) {
+			if (IsSuccess) {
 				status = "Submit score success";
 			} else {
 				status = "Submit score failed";

@@ -35,7 +35,7 @@ public partial class AddingBox : MonoBehaviour
 			{
 				Vector3 posR = tGameObjects [ctPembuat, l].position;
 				posR.y = yPake;
-				posR.x = (float)(l - 3);
+				posR.x = l - 3;
 				tGameObjects[ctPembuat, l].position = posR;
 				gameObjects[ctPembuat, l]
 					.GetComponent<Rigidbody2D>()
@@ -54,20 +54,20 @@ public partial class AddingBox : MonoBehaviour
 
 	public void hapusSatuBaris()
 	{
-		// ctPembuat cycles through rows 0 to 3; after the first wrap apaaja stays true, so
+		// ctPembuat cycles through rows 0 to 3; after the first wrap rowsCycled stays true, so
 		// boundaries move with the camera only once every row has been placed at least once.
 		bool cekBaris = false;
 		if (ctPembuat == 3)
 		{
 			ctPembuat = 0;
-			apaaja = true;
+			rowsCycled = true;
 		}
 		else
 		{
 			ctPembuat++;
 		}
 
-		if (apaaja)
+		if (rowsCycled)
 			cekBaris = true;
 		
 		// This branch builds a row with one to three gaps instead of one; each gap uses a separate
@@ -166,7 +166,7 @@ public partial class AddingBox : MonoBehaviour
 						selectedWindow.GetComponent<Rigidbody2D>().gravityScale = 1f;
 				} else {
 					Vector3 posR = tGameObjects [ctPembuat, j].position;
-					posR.x = (float)(j - 3);
+					posR.x = j - 3;
 					posR.y = plusCam;
 					tGameObjects [ctPembuat, j].position = posR;
 	                
@@ -265,14 +265,14 @@ public partial class AddingBox : MonoBehaviour
 					tGameObjects [ctPembuat, l].position = posR;
 
 					if (takoActive == 4) {
-						Vector3 wadu = new Vector3 (-8f, -10, 1);
+						Vector3 offScreen = new Vector3 (-8f, -10, 1);
 						if (l == 0) {
 							// In mode 4 a gap at column 0 has no left neighbour, so lokasiDibuat
 							// moves to 1; the gap stays a single column wide while collision
 							// checks also skip column 0.
 							lokasiDibuat++;
 						} else {
-							tGameObjects [ctPembuat, l - 1].position = wadu;
+							tGameObjects [ctPembuat, l - 1].position = offScreen;
 							posW = boxKosong2.GetComponent<Transform> ().position;
 							posW.x = (l - 4) * 1;
 							posW.y = plusCam + 0.5f;
@@ -298,7 +298,7 @@ public partial class AddingBox : MonoBehaviour
 						boxKosong.GetComponent<Rigidbody2D> ().gravityScale = 1f;
 				} else {
 					Vector3 posR = tGameObjects [ctPembuat, l].position;
-					posR.x = (float)(l - 3);
+					posR.x = l - 3;
 					posR.y = plusCam;
 					tGameObjects [ctPembuat, l].position = posR;
 	                
@@ -776,17 +776,17 @@ public partial class AddingBox : MonoBehaviour
 
 	private void setGambarWheel()
 	{
-		ArrayList ol = new ArrayList ();
+		ArrayList slots = new ArrayList ();
 
 		for (int i = 0; i < 8; i++)
-			ol.Add (i);
+			slots.Add (i);
 
 		// Each slice gets a distinct one of the eight positions; three, two, one, one and one
 		// slices show rewards 0 to 4.
 		for (int i = 0; i < gambarJuring.Length; i++) {
-			int ii = UnityEngine.Random.Range (0, ol.Count);
-			int pos = (int)ol [ii];
-			ol.RemoveAt (ii);
+			int pick = UnityEngine.Random.Range (0, slots.Count);
+			int pos = (int)slots [pick];
+			slots.RemoveAt (pick);
 			if (i < 3)
 				gambarJuring [pos].GetComponent<SpriteRenderer>().sprite = gambarReward[0];
 			else if (i < 5)
@@ -818,9 +818,9 @@ public partial class AddingBox : MonoBehaviour
 		posWheelItem[itemToShow].y = 966;
 		posPopWheel.x = -400;
 		state = 17;
-		Color csC = shadeObject.GetComponent<SpriteRenderer>().color;
-		csC.a = 0;
-		shadeObject.GetComponent<SpriteRenderer> ().color = csC;
+		Color shadeColor = shadeObject.GetComponent<SpriteRenderer>().color;
+		shadeColor.a = 0;
+		shadeObject.GetComponent<SpriteRenderer> ().color = shadeColor;
 		shadeObject.SetActive (true);
 
 		transisiState = 0;

@@ -73,25 +73,25 @@ public partial class AddingBox : MonoBehaviour
 				{
 					isiRandom.Add(i);
 				}
-				int lk = UnityEngine.Random.Range(0, isiRandom.Count);
-				idxEmptyBox.Add(isiRandom[lk]);
-				isiRandom.RemoveAt(lk);
-				lk = UnityEngine.Random.Range(0, isiRandom.Count);
-				idxEmptyBox.Add(isiRandom[lk]);
-				isiRandom.RemoveAt(lk);
-				lk = UnityEngine.Random.Range(0, isiRandom.Count);
-				idxEmptyBox.Add(isiRandom[lk]);
-				isiRandom.RemoveAt(lk);
+				int idx = UnityEngine.Random.Range(0, isiRandom.Count);
+				idxEmptyBox.Add(isiRandom[idx]);
+				isiRandom.RemoveAt(idx);
+				idx = UnityEngine.Random.Range(0, isiRandom.Count);
+				idxEmptyBox.Add(isiRandom[idx]);
+				isiRandom.RemoveAt(idx);
+				idx = UnityEngine.Random.Range(0, isiRandom.Count);
+				idxEmptyBox.Add(isiRandom[idx]);
+				isiRandom.RemoveAt(idx);
 			
-			// stepEnuk hands the three gaps to boxKosong, boxKosong2 and boxKosong3 in column
+			// emptyBoxCount hands the three gaps to boxKosong, boxKosong2 and boxKosong3 in column
 			// order, so the leftmost gap always gets boxKosong.
-			int stepEnuk = 0;
+			int emptyBoxCount = 0;
 			for (int i = 0; i < 6; i++)
 			{
 				if (idxEmptyBox.Contains(i))
 				{
 					GameObject emptyBox = null;
-					switch(stepEnuk)
+					switch(emptyBoxCount)
 					{
 					case 0:
 						emptyBox = boxKosong;
@@ -104,7 +104,7 @@ public partial class AddingBox : MonoBehaviour
 						break;
 					}
 					
-					stepEnuk++;
+					emptyBoxCount++;
 					
 					Vector3 pos = emptyBox.transform.position;
 					// Column i maps to x = i - 3, so the six columns span x = -3 to 2.

@@ -1542,12 +1542,12 @@ public partial class AddingBox : MonoBehaviour
 						else
 						{
 							stateTutorial = 0;
-							Color ee = panahKanan.GetComponent<SpriteRenderer>().color;
-							ee.a = 0;
-							panahKanan.GetComponent<SpriteRenderer>().color = ee;
-							ee = panahKiri.GetComponent<SpriteRenderer>().color;
-							ee.a = 0;
-							panahKiri.GetComponent<SpriteRenderer>().color = ee;
+							Color arrowColor = panahKanan.GetComponent<SpriteRenderer>().color;
+							arrowColor.a = 0;
+							panahKanan.GetComponent<SpriteRenderer>().color = arrowColor;
+							arrowColor = panahKiri.GetComponent<SpriteRenderer>().color;
+							arrowColor.a = 0;
+							panahKiri.GetComponent<SpriteRenderer>().color = arrowColor;
 							stateTutorGame = 0;
 							counterMoveTakoTutor = 0;
 							lastTakoMovement = false;

@@ -8,7 +8,7 @@ public partial class AddingBox : MonoBehaviour {
 	void Start () {
 		// Current local hour. It picks day or night scenery: hours 6 to 17 count as day,
 		// everything else as night.
-		int lalala = DateTime.Now.Hour;
+		int hour = DateTime.Now.Hour;
 		counterGame = 0;
 		bannerView = new BannerView("YOUR_BANNER_AD_UNIT_ID", AdSize.SmartBanner,AdPosition.Top);
 		request = new AdRequest.Builder()
@@ -16,7 +16,7 @@ public partial class AddingBox : MonoBehaviour {
 		isiRandom = new ArrayList();
 		idxEmptyBox = new ArrayList();
 		IsRequesting = false;
-		IsSuscces = false;
+		IsSuccess = false;
 
 		// The earliest time for the next interstitial, 300 seconds of real time from now. Real
 		// time keeps counting while Time.timeScale is 0.
@@ -96,7 +96,7 @@ public partial class AddingBox : MonoBehaviour {
 		if (!nightMode) {			
 			// When night mode is off in the save, the hour is forced to noon. Every day/night
 			// check below then picks the day assets, whatever the real time is.
-			lalala = 12;
+			hour = 12;
 		}
 
 		showTutorial = saveData.showTutorial;
@@ -115,18 +115,18 @@ public partial class AddingBox : MonoBehaviour {
 		// = 1.6/1.5 ≈ 1.067.
 		if(((float)width/height) < 0.6f){
 			scaleHeight = false;
-			splashScale = (float)(height/800f) / ((float)width/480f);
-			scaleLayar = (float)width / 480f /((float)height / 800f);
+			splashScale = (height/800f) / (width/480f);
+			scaleLayar = width / 480f /(height / 800f);
 		}else{
 			scaleHeight = true;
-			scaleLayar = ((float)width / 480f / ((float)height / 800f));
+			scaleLayar = width / 480f / (height / 800f);
 			splashScale = scaleLayar;
 		}
-		resLayar = (float)width*1f/(float)height;
+		resLayar = (float)width/height;
 		Debug.Log("Width: "+width+" Height: "+height);
 		#endregion
 		
-		if (lalala>=6&&lalala<18) {
+		if (hour>=6&&hour<18) {
 			Camera.main.backgroundColor = new Color(0.96f,0.99f,1);
 		} else {
 			Camera.main.backgroundColor = new Color(0.53f,0.57f,0.78f);
@@ -167,7 +167,7 @@ public partial class AddingBox : MonoBehaviour {
 		} else {
 			rangerObject = null;
 		}
-		if (lalala>=6&&lalala<18) {
+		if (hour>=6&&hour<18) {
 			tanah = (GameObject) Instantiate(Resources.Load("tanah"));			
 		} else {
 			tanah = (GameObject) Instantiate(Resources.Load("tanah malam"));
@@ -191,22 +191,22 @@ public partial class AddingBox : MonoBehaviour {
 			}
 		}
 		
-		welvevioBox = new Sprite[14][];
-		welvevioBingkai = Resources.LoadAll<Sprite>("dump/bingkai");
-		welvevioBox[0] = Resources.LoadAll<Sprite>("dump/huruf");
-		welvevioBox[1] = Resources.LoadAll<Sprite>("dump/angka");
-		welvevioBox[2] = Resources.LoadAll<Sprite>("dump/shape");
-		welvevioBox[3] = Resources.LoadAll<Sprite>("dump/buah");
-		welvevioBox[4] = Resources.LoadAll<Sprite>("dump/wearable");
-		welvevioBox[5] = Resources.LoadAll<Sprite>("dump/kitchen");
-		welvevioBox[6] = Resources.LoadAll<Sprite>("dump/flower");
-		welvevioBox[7] = Resources.LoadAll<Sprite>("dump/electronik");
-		welvevioBox[8] = Resources.LoadAll<Sprite>("dump/sport");
-		welvevioBox[9] = Resources.LoadAll<Sprite>("dump/hewan");
-		welvevioBox[10] = Resources.LoadAll<Sprite>("dump/space");
-		welvevioBox[11] = Resources.LoadAll<Sprite>("dump/tranport");
-		welvevioBox[12] = Resources.LoadAll<Sprite>("dump/anibot box");
-		welvevioBox[13] = Resources.LoadAll<Sprite>("dump/ranger box");
+		gambarBox = new Sprite[14][];
+		gambarBingkai = Resources.LoadAll<Sprite>("dump/bingkai");
+		gambarBox[0] = Resources.LoadAll<Sprite>("dump/huruf");
+		gambarBox[1] = Resources.LoadAll<Sprite>("dump/angka");
+		gambarBox[2] = Resources.LoadAll<Sprite>("dump/shape");
+		gambarBox[3] = Resources.LoadAll<Sprite>("dump/buah");
+		gambarBox[4] = Resources.LoadAll<Sprite>("dump/wearable");
+		gambarBox[5] = Resources.LoadAll<Sprite>("dump/kitchen");
+		gambarBox[6] = Resources.LoadAll<Sprite>("dump/flower");
+		gambarBox[7] = Resources.LoadAll<Sprite>("dump/electronik");
+		gambarBox[8] = Resources.LoadAll<Sprite>("dump/sport");
+		gambarBox[9] = Resources.LoadAll<Sprite>("dump/hewan");
+		gambarBox[10] = Resources.LoadAll<Sprite>("dump/space");
+		gambarBox[11] = Resources.LoadAll<Sprite>("dump/tranport");
+		gambarBox[12] = Resources.LoadAll<Sprite>("dump/anibot box");
+		gambarBox[13] = Resources.LoadAll<Sprite>("dump/ranger box");
 
 		boxKosong = (GameObject) Instantiate(Resources.Load("BoxKosong"));
 		boxKosong2 = (GameObject) Instantiate(Resources.Load("BoxKosong"));
@@ -243,7 +243,7 @@ public partial class AddingBox : MonoBehaviour {
 
 		sprIsiBox[12] = Resources.LoadAll<Sprite>("own robot");
 		sprIsiBox[13] = Resources.LoadAll<Sprite>("own ranger");
-		if (lalala>=6&&lalala<18) {
+		if (hour>=6&&hour<18) {
 			gambarObsTanah = Resources.LoadAll<Sprite>("BG Tanah");			
 		} else {
 			gambarObsTanah = Resources.LoadAll<Sprite>("versi malam");
@@ -251,7 +251,7 @@ public partial class AddingBox : MonoBehaviour {
 		
 		gambarAwanBlkg = null;
 		gambarBgLaen = null;
-		if (lalala>=6&&lalala<18) {
+		if (hour>=6&&hour<18) {
 			gambarAwanBlkg = Resources.LoadAll<Sprite>("BG Langit Siang");			
 			gambarBgLaen = Resources.LoadAll<Sprite>("BG Laen");
 		} else {
@@ -260,7 +260,7 @@ public partial class AddingBox : MonoBehaviour {
 		}		
 		bgAwanBlkg = new GameObject[3];
 		bgLaen = new GameObject[5];		
-		if (lalala>=6&&lalala<18) {
+		if (hour>=6&&hour<18) {
 			matahari = (GameObject) Instantiate(Resources.Load("ObjectMatahari"));						
 		} else {
 			matahari = (GameObject) Instantiate(Resources.Load("bulan"));	
@@ -278,7 +278,7 @@ public partial class AddingBox : MonoBehaviour {
 		
 		// About a 50% chance of a duck in this scene.
 		if (UnityEngine.Random.Range(0,10)<5) {
-			if (lalala>=6&&lalala<18) {
+			if (hour>=6&&hour<18) {
 				bebek = (GameObject) Instantiate(Resources.Load("bebek"));			
 			} else {
 				bebek = (GameObject) Instantiate(Resources.Load("bebek bobo"));
@@ -327,7 +327,7 @@ public partial class AddingBox : MonoBehaviour {
 		}
 		
 		gambarAwan = null;
-		if (lalala>=6&&lalala<18) {
+		if (hour>=6&&hour<18) {
 			gambarAwan = Resources.LoadAll<Sprite>("ObsLangitSiang");
 		} else {
 			gambarAwan = Resources.LoadAll<Sprite>("ObsLangitMalam");

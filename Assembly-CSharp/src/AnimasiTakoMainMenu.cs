@@ -9,7 +9,7 @@ public class AnimasiTakoMainMenu : MonoBehaviour {
 	
 	private AddingBox manager;
 	
-	private bool stilPlaying;
+	private bool stillPlaying;
 
 	public int tipe;
 
@@ -28,7 +28,7 @@ public class AnimasiTakoMainMenu : MonoBehaviour {
 		state = -1;
 		manager = Camera.main.GetComponent<AddingBox>();
 		
-		stilPlaying = true;
+		stillPlaying = true;
 
 		notShow = false;
 	}
@@ -50,13 +50,13 @@ public class AnimasiTakoMainMenu : MonoBehaviour {
 	/// animation loop.
 	/// </summary>
 	public void revive() {
-		stilPlaying = false;
+		stillPlaying = false;
 		state = -2;
 		GetComponent<Animator>().SetInteger("stateChar", 1);
 	}
 	
 	public void setFinish() {
-		stilPlaying = false;
+		stillPlaying = false;
 		state = -2;
 		GetComponent<Animator>().SetInteger("stateChar", 1);
 		StopAllCoroutines();
@@ -184,7 +184,7 @@ public class AnimasiTakoMainMenu : MonoBehaviour {
 	
 	void FixedUpdate()
 	{
-		if (stilPlaying)
+		if (stillPlaying)
 		{
 			int stateChar = GetComponent<Animator>().GetInteger("stateChar");
 			Vector2 getVelocity = GetComponent<Rigidbody2D>().velocity;

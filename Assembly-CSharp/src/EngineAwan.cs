@@ -29,9 +29,9 @@ public class EngineAwan : MonoBehaviour {
 	{
 		if (kanan)
 		{
-			Vector3 cuaca = GetComponent<Transform>().position;
-			cuaca.x += spd;
-			GetComponent<Transform>().position = cuaca;
+			Vector3 posAwan = GetComponent<Transform>().position;
+			posAwan.x += spd;
+			GetComponent<Transform>().position = posAwan;
 			
 			if (naekSpeed)
 			{
@@ -54,9 +54,9 @@ public class EngineAwan : MonoBehaviour {
 		}
 		else
 		{
-			Vector3 cuaca = GetComponent<Transform>().position;
-			cuaca.x -= spd;
-			GetComponent<Transform>().position = cuaca;
+			Vector3 posAwan = GetComponent<Transform>().position;
+			posAwan.x -= spd;
+			GetComponent<Transform>().position = posAwan;
 			
 			if (naekSpeed)
 			{

@@ -16,14 +16,14 @@ public class GImage : GComponent
 	
 	protected override void DrawGUI()
 	{
-		float tpy = bounding.y;
-		float parpy = 0.0f;
+		float y = bounding.y;
+		float parentY = 0.0f;
 		if (parent != null) {
-			parpy = parent.GetBounding().y;
+			parentY = parent.GetBounding().y;
 		}
 		// Skipped when the absolute top y (own plus parent) falls outside the 0..800 reference
 		// height. Only the top edge is tested.
-		if (image != null && tpy + parpy >= 0.0f && tpy + parpy <= 800.0f) {
+		if (image != null && y + parentY >= 0.0f && y + parentY <= 800.0f) {
 			GUI.DrawTexture(bounding, image);	
 		}
 	}

@@ -58,7 +58,7 @@ public class Tako : MonoBehaviour {
 		// Read once before the branches, so a state set inside this step is acted on only in the
 		// next physics step.
 		int temp = takoAnimator.GetInteger("stateChar");
-		Vector2 tempVV = GetComponent<Rigidbody2D>().velocity;
+		Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
 
 		// While landing, the camera is moved by the drop since the last step, then the reference
 		// height is updated; for example lastY 5.0 and y 4.6 pass 0.4.
@@ -66,12 +66,12 @@ public class Tako : MonoBehaviour {
 			manager.setCam(lastY - GetComponent<Transform>().position.y);
 			lastY = GetComponent<Transform>().position.y;
 		}else if(temp == 2){
-			if(tempVV.y > 0){
+			if(velocity.y > 0){
 				//jeda
 			}else{
 				// The push is applied only once, and only after setJump has zeroed vertical
 				// velocity; otherwise the jump has ended and landing begins.
-				if(isJump == true && tempVV.y == 0)
+				if(isJump == true && velocity.y == 0)
 				{
 					isJump = false;
 					Vector2 tempForce = new Vector2(0, 320f);
@@ -95,7 +95,7 @@ public class Tako : MonoBehaviour {
 
 			// Writes the velocity read at the start back, so the force added above never takes
 			// effect within this step.
-			GetComponent<Rigidbody2D>().velocity = tempVV;
+			GetComponent<Rigidbody2D>().velocity = velocity;
 		}
 
 		if(this.gameObject.activeSelf != true || this.gameObject.activeInHierarchy != true){
