@@ -175,9 +175,7 @@ public partial class AddingBox : MonoBehaviour
 					.velocity = Vector3.zero;
 	                
 					// reset lantai pembuka
-					int jenisBox = 0;
-
-					jenisBox = avaBox [UnityEngine.Random.Range (0, avaBox.Count)];
+					int jenisBox = avaBox [UnityEngine.Random.Range (0, avaBox.Count)];
 					gameObjects [ctPembuat, j]
 					.GetComponent<EngineBox> ()
 					.setSprite (
@@ -307,9 +305,7 @@ public partial class AddingBox : MonoBehaviour
 					.velocity = Vector3.zero;
 	                
 					// reset lantai pembuka
-					int jenisBox = 0;
-
-					jenisBox = avaBox [UnityEngine.Random.Range (0, avaBox.Count)];
+					int jenisBox = avaBox [UnityEngine.Random.Range (0, avaBox.Count)];
 					gameObjects [ctPembuat, l]
 					.GetComponent<EngineBox> ()
 					.setSprite (

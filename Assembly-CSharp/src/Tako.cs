@@ -57,15 +57,15 @@ public class Tako : MonoBehaviour {
 	void FixedUpdate(){
 		// Read once before the branches, so a state set inside this step is acted on only in the
 		// next physics step.
-		int temp = takoAnimator.GetInteger("stateChar");
+		int stateChar = takoAnimator.GetInteger("stateChar");
 		Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
 
 		// While landing, the camera is moved by the drop since the last step, then the reference
 		// height is updated; for example lastY 5.0 and y 4.6 pass 0.4.
-		if(temp == 3){
+		if(stateChar == 3){
 			manager.setCam(lastY - GetComponent<Transform>().position.y);
 			lastY = GetComponent<Transform>().position.y;
-		}else if(temp == 2){
+		}else if(stateChar == 2){
 			if(velocity.y > 0){
 				//jeda
 			}else{
@@ -102,10 +102,10 @@ public class Tako : MonoBehaviour {
 			return;
 		}
 
-		Vector3 temp2 = gameObject.GetComponent<Transform>().position;
+		Vector3 posTako = gameObject.GetComponent<Transform>().position;
 		// Fear is not updated after the round has ended (manager state 3) or while dead.
 		if(manager.State != 3 && takoAnimator.GetInteger("stateChar") != 4){
-			if(manager.bakalKejeduk(temp2) == true){
+			if(manager.bakalKejeduk(posTako) == true){
 				if(takoAnimator.GetBool("takut") != true){
 					takoAnimator.SetBool("takut", true);
 				}
@@ -161,26 +161,25 @@ public class Tako : MonoBehaviour {
 		if(consider == 1){
 			// normalizedTime counts whole loops, so the remainder keeps only the phase; the step
 			// sound plays twice per walk cycle.
-			float temp = takoAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime;
-			temp = temp % 1;
+			float normal = takoAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime;
+			normal = normal % 1;
 
-			if(temp >= 0.2f && temp <= 0.3f || temp >= 0.7f && temp <= 0.8f){
+			if(normal >= 0.2f && normal <= 0.3f || normal >= 0.7f && normal <= 0.8f){
 				manager.playSFX(4);
 			}
 		}
 
-		Vector3 temp2 = gameObject.GetComponent<Transform>().position;
+		Vector3 posTako = gameObject.GetComponent<Transform>().position;
 		if(takoAnimator.GetInteger("stateChar") != 4){
 			if(Input.touchCount > 0){
 				touch = Input.GetTouch(0);
-				Vector2 temp3;
-				temp3 = touch.position;
-				temp3 = Camera.main.ScreenToWorldPoint(temp3);
+				Vector2 posTouch = touch.position;
+				posTouch = Camera.main.ScreenToWorldPoint(posTouch);
 
 				switch(touch.phase){
 				case TouchPhase.Began:
 					// A touch exactly level with the octopus turns walking back into idle.
-					if(temp2.x > temp3.x){
+					if(posTako.x > posTouch.x){
 						takoAnimator.SetBool("hadapKanan",false);
 						
 						if(takoAnimator.GetInteger("stateChar") == 0){
@@ -190,7 +189,7 @@ public class Tako : MonoBehaviour {
 						if(tipeDamnEgg == true){
 							transform.localScale = new Vector3(-1f, 1f, 1f);
 						}
-					}else if(temp2.x < temp3.x){
+					}else if(posTako.x < posTouch.x){
 						takoAnimator.SetBool("hadapKanan",true);
 						
 						if(takoAnimator.GetInteger("stateChar") == 0){
@@ -208,13 +207,13 @@ public class Tako : MonoBehaviour {
 					
 					// Moves a tenth-per-frame-scaled share toward the finger, for example 1/60 s
 					// gives 0.17 of the gap.
-					temp2.x = Mathf.Lerp(temp2.x, temp3.x, Time.deltaTime*10f);
+					posTako.x = Mathf.Lerp(posTako.x, posTouch.x, Time.deltaTime*10f);
 
 					break;
 				case TouchPhase.Moved:
 					// A 0.01 dead zone stops the facing from flickering when the finger is almost
 					// level.
-					if((temp2.x) - (temp3.x) > 0.01f){
+					if((posTako.x) - (posTouch.x) > 0.01f){
 						takoAnimator.SetBool("hadapKanan",false);
 						
 						if(takoAnimator.GetInteger("stateChar") == 0){
@@ -224,7 +223,7 @@ public class Tako : MonoBehaviour {
 						if(tipeDamnEgg == true){
 							transform.localScale = new Vector3(-1f, 1f, 1f);
 						}
-					}else if((temp2.x) - (temp3.x) < -0.01f){
+					}else if((posTako.x) - (posTouch.x) < -0.01f){
 						takoAnimator.SetBool("hadapKanan",true);
 						
 						if(takoAnimator.GetInteger("stateChar") == 0){
@@ -240,7 +239,7 @@ public class Tako : MonoBehaviour {
 						}
 					}
 
-					temp2.x = Mathf.Lerp(temp2.x, temp3.x, Time.deltaTime*10f);
+					posTako.x = Mathf.Lerp(posTako.x, posTouch.x, Time.deltaTime*10f);
 						
 					break;
 				case TouchPhase.Ended:
@@ -251,7 +250,7 @@ public class Tako : MonoBehaviour {
 					break;
 
 				case TouchPhase.Stationary:
-					if((temp2.x) - (temp3.x) > 0.01f){
+					if((posTako.x) - (posTouch.x) > 0.01f){
 						takoAnimator.SetBool("hadapKanan",false);
 
 						if(takoAnimator.GetInteger("stateChar") == 0){
@@ -261,7 +260,7 @@ public class Tako : MonoBehaviour {
 						if(tipeDamnEgg == true){
 							transform.localScale = new Vector3(-1f, 1f, 1f);
 						}
-					}else if((temp2.x) - (temp3.x) < -0.01f){
+					}else if((posTako.x) - (posTouch.x) < -0.01f){
 						takoAnimator.SetBool("hadapKanan",true);
 
 						if(takoAnimator.GetInteger("stateChar") == 0){
@@ -277,11 +276,11 @@ public class Tako : MonoBehaviour {
 						}
 					}
 						
-					temp2.x = Mathf.Lerp(temp2.x, temp3.x, Time.deltaTime*10f);
+					posTako.x = Mathf.Lerp(posTako.x, posTouch.x, Time.deltaTime*10f);
 					break;
 				}
 
-				gameObject.GetComponent<Transform>().position = temp2;
+				gameObject.GetComponent<Transform>().position = posTako;
 			}
 		}else if(stopEverything == false){
 			// Once dead, waits for a flattened animation in either form before zooming in, and
@@ -295,15 +294,15 @@ public class Tako : MonoBehaviour {
 	}
 
 	public void setJump(){
-		int temp = takoAnimator.GetInteger("stateChar");
+		int stateChar = takoAnimator.GetInteger("stateChar");
 		// Ignored while dead or already jumping.
-		if(temp != 4 && temp != 2){
+		if(stateChar != 4 && stateChar != 2){
 			takoAnimator.SetBool("takut", false);
 
 			isJump = true;
-			Vector2 temp2 = GetComponent<Rigidbody2D>().velocity;
-			temp2.y = 0;
-			GetComponent<Rigidbody2D>().velocity = temp2;
+			Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
+			velocity.y = 0;
+			GetComponent<Rigidbody2D>().velocity = velocity;
 
 			takoAnimator.SetInteger("stateChar", 2);
 
@@ -318,23 +317,23 @@ public class Tako : MonoBehaviour {
 	}
 
 	public void setMendarat(){
-		int temp = takoAnimator.GetInteger("stateChar");
-		if(temp != 4 && temp != 2){
+		int stateChar = takoAnimator.GetInteger("stateChar");
+		if(stateChar != 4 && stateChar != 2){
 			takoAnimator.SetBool("takut", false);
 
 			isJump = true;
-			Vector2 temp2 = GetComponent<Rigidbody2D>().velocity;
-			temp2.y = 0;
-			GetComponent<Rigidbody2D>().velocity = temp2;
+			Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
+			velocity.y = 0;
+			GetComponent<Rigidbody2D>().velocity = velocity;
 
 			takoAnimator.SetInteger("stateChar", 3);
 		}
 	}
 
 	public bool setDie(){
-		int temp = takoAnimator.GetInteger("stateChar");
+		int stateChar = takoAnimator.GetInteger("stateChar");
 		// Dying mid-jump is refused and returns false, so the caller must handle it.
-		if(temp != 2){
+		if(stateChar != 2){
 			takoAnimator.SetInteger("stateChar", 4);
 			takoAnimator.SetBool("takut", true);
 			manager.State = 3;
@@ -346,13 +345,13 @@ public class Tako : MonoBehaviour {
 	}
 
 	public void stopJump(){
-		int temp = takoAnimator.GetInteger("stateChar");
+		int stateChar = takoAnimator.GetInteger("stateChar");
 		// Only a landing ends the jump and clears one row.
-		if(temp == 3){
+		if(stateChar == 3){
 			takoAnimator.SetInteger("stateChar", 0);
-			Vector2 temp2 = GetComponent<Rigidbody2D>().velocity;
-			temp2.y = 0;
-			GetComponent<Rigidbody2D>().velocity = temp2;
+			Vector2 velocity = GetComponent<Rigidbody2D>().velocity;
+			velocity.y = 0;
+			GetComponent<Rigidbody2D>().velocity = velocity;
 
 			manager.hapusSatuBaris();
 		}
