@@ -795,14 +795,14 @@ public partial class AddingBox : MonoBehaviour {
 		perubahanCam += vy;
 		plusCam += vy;
 		// awan + matahari pindah coba.
-		Vector3 temp = Camera.main.gameObject.GetComponent<Transform>().position;
-		temp.y += vy;
-		Camera.main.gameObject.GetComponent<Transform>().position = temp;
+		Vector3 posCam = Camera.main.gameObject.GetComponent<Transform>().position;
+		posCam.y += vy;
+		Camera.main.gameObject.GetComponent<Transform>().position = posCam;
 		foreach (GameObject awanObj in awan2) {
-			Vector3 temp2 = awanObj.GetComponent<Transform>().position;
+			Vector3 pos = awanObj.GetComponent<Transform>().position;
 			// A cloud is recycled once it sits 3 units or more below the camera. It moves above
 			// the last placed cloud and gets a new sprite.
-			if(temp2.y - temp.y <= -3.0f) {
+			if(pos.y - posCam.y <= -3.0f) {
 				tempA = Random.Range(0,3);
 				if (tempA == tempB) {
 					tempA = (tempB+Random.Range(0,2)+1)%3;
@@ -814,24 +814,24 @@ public partial class AddingBox : MonoBehaviour {
 				if (lastX > 3) {
 					lastX -= 6f;
 				}
-				temp2.x = lastX;
-				temp2.y = lastY;
-				awanObj.GetComponent<Transform>().position = temp2;
+				pos.x = lastX;
+				pos.y = lastY;
+				awanObj.GetComponent<Transform>().position = pos;
 			}
 		}
-		Vector3 temp3 = matahari.GetComponent<Transform>().position;
-		temp3.y += vy;
-		matahari.GetComponent<Transform>().position = temp3;
+		Vector3 posMatahari = matahari.GetComponent<Transform>().position;
+		posMatahari.y += vy;
+		matahari.GetComponent<Transform>().position = posMatahari;
 		for(int i = 0; i < 3; i++) {
-			Vector3 temp4 = bgAwanBlkg[i].GetComponent<Transform>().position;
+			Vector3 posLayer = bgAwanBlkg[i].GetComponent<Transform>().position;
 			// Each back layer moves by i/3 of the camera step to create parallax. For example,
 			// with vy 0.3 the layers move 0, 0.1 and 0.2, so layer 0 stays fixed on screen.
-			temp4.y += vy * i/3;
-			bgAwanBlkg[i].GetComponent<Transform>().position = temp4;
+			posLayer.y += vy * i/3;
+			bgAwanBlkg[i].GetComponent<Transform>().position = posLayer;
 		}
 		foreach (GameObject awanObj in awan2) {
-			Vector3 temp2 = awanObj.GetComponent<Transform>().position;
-			if(temp2.y - temp.y <= -3.0f) {
+			Vector3 pos = awanObj.GetComponent<Transform>().position;
+			if(pos.y - posCam.y <= -3.0f) {
 				tempA = Random.Range(0,3);
 				if (tempA == tempB) {
 					tempA = (tempB+Random.Range(0,2)+1)%3;
@@ -843,14 +843,14 @@ public partial class AddingBox : MonoBehaviour {
 				if (lastX > 3) {
 					lastX -= 6f;
 				}
-				temp2.x = lastX;
-				temp2.y = lastY;
-				awanObj.GetComponent<Transform>().position = temp2;
+				pos.x = lastX;
+				pos.y = lastY;
+				awanObj.GetComponent<Transform>().position = pos;
 			}
 		}
 		foreach (GameObject bgLaenObj in bgLaen) {
-			Vector3 temp2 = bgLaenObj.GetComponent<Transform>().position;
-			if(temp2.y - temp.y <= -3.0f) {
+			Vector3 pos = bgLaenObj.GetComponent<Transform>().position;
+			if(pos.y - posCam.y <= -3.0f) {
 				// Here the sprite count is fixed at 5, not read from gambarBgLaen.Length as it is
 				// in doRestart.
 				tempTipeBgLaen = Random.Range(0,5);
@@ -864,9 +864,9 @@ public partial class AddingBox : MonoBehaviour {
 				if (lastXBgLaen > 3) {
 					lastXBgLaen -= 6f;
 				}
-				temp2.x = lastXBgLaen;
-				temp2.y = lastYBgLaen;
-				bgLaenObj.GetComponent<Transform>().position = temp2;
+				pos.x = lastXBgLaen;
+				pos.y = lastYBgLaen;
+				bgLaenObj.GetComponent<Transform>().position = pos;
 			}
 		}
 	}

@@ -145,8 +145,8 @@ public partial class AddingBox : MonoBehaviour
 					gameObjects[ctPembuat,i].GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 					
 					int tempBingkai = 0;
-					int temp = avaBox[UnityEngine.Random.Range(0, avaBox.Count)];
-					gameObjects[ctPembuat,i].GetComponent<EngineBox>().setSprite(bingkai[UnityEngine.Random.Range(0, bingkai.Length)], sprIsiBox[temp][UnityEngine.Random.Range(0, sprIsiBox[temp].Length)]);
+					int jenisBox = avaBox[UnityEngine.Random.Range(0, avaBox.Count)];
+					gameObjects[ctPembuat,i].GetComponent<EngineBox>().setSprite(bingkai[UnityEngine.Random.Range(0, bingkai.Length)], sprIsiBox[jenisBox][UnityEngine.Random.Range(0, sprIsiBox[jenisBox].Length)]);
 					
 					// The helper box under each solid column follows its x and sits at the current
 					// posBoxBay height.
@@ -251,8 +251,8 @@ public partial class AddingBox : MonoBehaviour
 					Component[] comp = gameObjects[ctPembuat,i].GetComponentsInChildren<SpriteRenderer>();
 					
 					int tempBingkai = 0;
-					int temp = avaBox[UnityEngine.Random.Range(0, avaBox.Count)];
-					gameObjects[ctPembuat,i].GetComponent<EngineBox>().setSprite(bingkai[UnityEngine.Random.Range(0, bingkai.Length)], sprIsiBox[temp][UnityEngine.Random.Range(0, sprIsiBox[temp].Length)]);
+					int jenisBox = avaBox[UnityEngine.Random.Range(0, avaBox.Count)];
+					gameObjects[ctPembuat,i].GetComponent<EngineBox>().setSprite(bingkai[UnityEngine.Random.Range(0, bingkai.Length)], sprIsiBox[jenisBox][UnityEngine.Random.Range(0, sprIsiBox[jenisBox].Length)]);
 					
 					Vector3 posBox = boxBantuan[i].GetComponent<Transform>().position;
 					posBox.x = pos.x;

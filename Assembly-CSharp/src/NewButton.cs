@@ -37,23 +37,23 @@ public class NewButton : GComponent
 	
 	private void autoPlaySFX()
 	{
-			Rect tp = new Rect(bounding);
+			Rect rect = new Rect(bounding);
 			// Only one parent level is added to get the rect in reference coordinates.
 			if(parent != null) {
-				tp.x += parent.GetBounding().x;
-				tp.y += parent.GetBounding().y;
+				rect.x += parent.GetBounding().x;
+				rect.y += parent.GetBounding().y;
 			}
 			
 			if (Input.touchCount > 0) {
 				Touch myTouch = Input.GetTouch (0);
 				
 				if(myTouch.phase == TouchPhase.Began){
-					Vector2 temp = myTouch.position;
+					Vector2 touchPos = myTouch.position;
 					// Scales a touch to the 480x800 reference space and flips y, since touch y
 					// grows upward. Example: on 1080x1920, (540, 480) becomes (240, 600).
-					temp.x = (temp.x * 480) / Screen.width;
-					temp.y = ((Screen.height - temp.y) * 800) / Screen.height;
-					if(tp.Contains(temp) && notPlayed && enabled){
+					touchPos.x = (touchPos.x * 480) / Screen.width;
+					touchPos.y = ((Screen.height - touchPos.y) * 800) / Screen.height;
+					if(rect.Contains(touchPos) && notPlayed && enabled){
 						Camera.main.GetComponent<SoundManager>().playSFX(3);
 						notPlayed = true;
 					}
@@ -62,10 +62,10 @@ public class NewButton : GComponent
 			
 			if(style != null && style.name == "btnOK" && Input.GetMouseButtonDown(0)) {
 				Debug.Log ("a");
-				Vector2 temp = (Vector2)Input.mousePosition;
-				temp.x = (temp.x * 480) / Screen.width;
-				temp.y = ((Screen.height - temp.y) * 800) / Screen.height;
-				Debug.Log ("touch " + temp.x + " " + temp.y + " pos " + tp.x + " " + tp.y);
+				Vector2 touchPos = Input.mousePosition;
+				touchPos.x = (touchPos.x * 480) / Screen.width;
+				touchPos.y = ((Screen.height - touchPos.y) * 800) / Screen.height;
+				Debug.Log ("touch " + touchPos.x + " " + touchPos.y + " pos " + rect.x + " " + rect.y);
 			}
 	}
 	

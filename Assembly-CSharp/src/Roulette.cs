@@ -191,37 +191,37 @@ public class Roulette : MonoBehaviour
 	/// </summary>
 	private int showColor()
 	{
-		Vector3 temp = this.gameObject.transform.rotation.eulerAngles;
+		Vector3 angles = this.gameObject.transform.rotation.eulerAngles;
 		int add = 0;
 		if(this.segitiga.transform.rotation.eulerAngles.z > 10.0f){
 			if (this.segitiga.transform.rotation.eulerAngles.z < 180.0f) {
 				add = 0;
 				if(this.segitiga.transform.rotation.eulerAngles.z > 45.0f)
 				{
-					temp.z += 45.0f;
+					angles.z += 45.0f;
 				}else{
-					temp.z += this.segitiga.transform.rotation.eulerAngles.z;
+					angles.z += this.segitiga.transform.rotation.eulerAngles.z;
 				}
 			}
 		}
-		if (temp.z > 0.0f	&& temp.z <= 45.0f) {
+		if (angles.z > 0.0f	&& angles.z <= 45.0f) {
 			if(add == -1){
 				return 7;
 			}
 			return 0;
-		} else if(temp.z > 45.0f	&& temp.z <= 90.0f) {
+		} else if(angles.z > 45.0f	&& angles.z <= 90.0f) {
 			return 7 + add;
-		} else if(temp.z > 90.0f	&& temp.z <= 135.0f) {
+		} else if(angles.z > 90.0f	&& angles.z <= 135.0f) {
 			return 6 + add;
-		} else if(temp.z > 135.0f	&& temp.z <= 180.0f) {
+		} else if(angles.z > 135.0f	&& angles.z <= 180.0f) {
 			return 5 + add;
-		} else if(temp.z > 180.0f	&& temp.z <= 225.0f) {
+		} else if(angles.z > 180.0f	&& angles.z <= 225.0f) {
 			return 4 + add;
-		} else if(temp.z > 225.0f	&& temp.z <= 270.0f) {
+		} else if(angles.z > 225.0f	&& angles.z <= 270.0f) {
 			return 3 + add;
-		} else if(temp.z > 270.0f	&& temp.z <= 315.0f) {
+		} else if(angles.z > 270.0f	&& angles.z <= 315.0f) {
 			return 2 + add;
-		} else if(temp.z > 315.0f	&& temp.z <= 360.0f) {
+		} else if(angles.z > 315.0f	&& angles.z <= 360.0f) {
 			return 1 + add;
 		}
 		return last;
