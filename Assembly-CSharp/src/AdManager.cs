@@ -1,11 +1,8 @@
 public class AdManager
 {
 	public delegate void AdHandler();
-	private static AdManager.AdHandler adHandler;
-	public AdManager()
-	{
-	}
-	public static void SetAdHandler(AdManager.AdHandler handler)
+	private static AdHandler adHandler;
+	public static void SetAdHandler(AdHandler handler)
 	{
 		// Replaces any earlier handler; passing null disables ads.
 		adHandler = handler;

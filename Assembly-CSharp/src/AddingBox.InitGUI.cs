@@ -266,7 +266,7 @@ public partial class AddingBox : MonoBehaviour {
 		// Delegate i is bound to both the unlock and the select button of character i. A handler
 		// placed out of order would act on the wrong character.
 		NewButton.OnButtonPressed [] arrFunction =
-		new NewButton.OnButtonPressed [] {new NewButton.OnButtonPressed (setTipeTako0),new NewButton.OnButtonPressed (setTipeTako1),new NewButton.OnButtonPressed (setTipeTako2),new NewButton.OnButtonPressed (setTipeTako3), new NewButton.OnButtonPressed (setTipeTako4),new NewButton.OnButtonPressed (setTipeTako5),new NewButton.OnButtonPressed (setTipeTako6),new NewButton.OnButtonPressed (setTipeTako7) };
+		new NewButton.OnButtonPressed [] {setTipeTako0,setTipeTako1,setTipeTako2,setTipeTako3, setTipeTako4,setTipeTako5,setTipeTako6,setTipeTako7 };
 		
 		// The four reference arrays and arrFunction must all have the same length and order. Entry
 		// i of each describes the same character, and its block starts at y = i*320 (for example
@@ -555,7 +555,7 @@ public partial class AddingBox : MonoBehaviour {
 		string[] sIsi = new string[3] {"Get 10000 coins! You can get Tarra or Jasteen!","Get 25000 coins! Unlock Tarra, Towa, and Jasteen now!", "Get 50000 coins! You are RICH!!"};
 		
 		NewButton.OnButtonPressed [] arrBuyFunction =
-		new NewButton.OnButtonPressed [] {new NewButton.OnButtonPressed (btnBuyIAP1),new NewButton.OnButtonPressed (btnBuyIAP2),new NewButton.OnButtonPressed (btnBuyIAP3)};
+		new NewButton.OnButtonPressed [] {btnBuyIAP1,btnBuyIAP2,btnBuyIAP3};
 		
 		
 		// Each coin pack takes a 300-unit band starting at y = i*300+200. The third pack's buy
