@@ -90,7 +90,7 @@ public partial class AddingBox : MonoBehaviour
                 newPos.z			= 0;
                 textJudul[2].GetComponent<Transform>().position = newPos;
 
-                Color newColor = transitionScreen.GetComponent<SpriteRenderer>().color; ;
+                Color newColor = transitionScreen.GetComponent<SpriteRenderer>().color;
                 newColor.a = 0;
                 transitionScreen.GetComponent<SpriteRenderer>().color = newColor;
                 // The transition screen is only hidden here, while the normal path in state -7
