@@ -82,24 +82,24 @@ public partial class AddingBox : MonoBehaviour {
 
 		// (-8, -10) lies outside the visible playfield, so moving objects here hides them without
 		// destroying them.
-		Vector3 forDestroy = new Vector3(-8f, -10f);
+		Vector3 offScreen = new Vector3(-8f, -10f);
 		for (var a = 0;a < 4;a++) {
 			for (var b = 0;b < 6;b++) {
 				// Transforms are cached lazily on the first restart and reused after that.
 				if (tGameObjects[a,b] == null) {
 					tGameObjects[a,b] = gameObjects[a,b].GetComponent<Transform>();
 				}
-				tGameObjects[a,b].position = forDestroy;
+				tGameObjects[a,b].position = offScreen;
 				// Each box's "Bawah" child collision helper is refreshed so no contact state
 				// carries over from the last round.
 				tGameObjects[a,b].Find("Bawah").gameObject.GetComponent<CollisionBawah>().refresh();
 			}
 		}
 
-		boxKosong.GetComponent<Transform>().position = forDestroy;
-		boxKosong2.GetComponent<Transform>().position = forDestroy;
-		boxKosong3.GetComponent<Transform>().position = forDestroy;
-		gameboy.transform.position = forDestroy;
+		boxKosong.GetComponent<Transform>().position = offScreen;
+		boxKosong2.GetComponent<Transform>().position = offScreen;
+		boxKosong3.GetComponent<Transform>().position = offScreen;
+		gameboy.transform.position = offScreen;
 
 		takoGameplay.GetComponent<Transform>().position = tempSat;
 		takoGameplay.GetComponent<Tako>().revive();
