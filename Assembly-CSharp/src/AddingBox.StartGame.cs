@@ -144,7 +144,6 @@ public partial class AddingBox : MonoBehaviour
 					tGameObjects[ctPembuat,i].position = pos;
 					gameObjects[ctPembuat,i].GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 					
-					int tempBingkai = 0;
 					int jenisBox = avaBox[UnityEngine.Random.Range(0, avaBox.Count)];
 					gameObjects[ctPembuat,i].GetComponent<EngineBox>().setSprite(bingkai[UnityEngine.Random.Range(0, bingkai.Length)], sprIsiBox[jenisBox][UnityEngine.Random.Range(0, sprIsiBox[jenisBox].Length)]);
 					
@@ -248,9 +247,6 @@ public partial class AddingBox : MonoBehaviour
 				
 					gameObjects[ctPembuat,i].GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 					
-					Component[] comp = gameObjects[ctPembuat,i].GetComponentsInChildren<SpriteRenderer>();
-					
-					int tempBingkai = 0;
 					int jenisBox = avaBox[UnityEngine.Random.Range(0, avaBox.Count)];
 					gameObjects[ctPembuat,i].GetComponent<EngineBox>().setSprite(bingkai[UnityEngine.Random.Range(0, bingkai.Length)], sprIsiBox[jenisBox][UnityEngine.Random.Range(0, sprIsiBox[jenisBox].Length)]);
 					
